@@ -1,0 +1,943 @@
+using System;
+using UnityEngine;
+
+public class Tile : MonoBehaviour
+{
+	public int ID;
+
+	public int TileIndex;
+
+	public int FieldX;
+
+	public int FieldY;
+
+	public int Score;
+
+	public int ScoreGoal;
+
+	public int Cost;
+
+	public string Value;
+
+	public bool IsActive = true;
+
+	public bool ToDestroy;
+
+	public static float AnimTime = 0.2f;
+
+	public float destroyTimer = 1.2f;
+
+	public float wrongPosTimer = 0.5f;
+
+	public AnimationCurve Anim;
+
+	public AnimationCurve AnimWrong;
+
+	public static Tile CommonTile;
+
+	public bool SwapFinished;
+
+	private Vector3 startPosition;
+
+	private Vector3 endPosition;
+
+	private Vector3 offSetPosition;
+
+	private Camera cam;
+
+	private int tempX;
+
+	private int tempY;
+
+	public static bool HorizontalMove;
+
+	public GameObject endTile;
+
+	public static int startTileX;
+
+	public static int startTileY;
+
+	public static int bonusTileActivated;
+
+	public static bool flag;
+
+	public static bool CanRemoveGivenLetter;
+
+	public static bool arrowDown;
+
+	public UILabel _Label;
+
+	public UILabel _LabelCost;
+
+	public UISprite _Sprite;
+
+	public UISprite _SpriteBonus;
+
+	public UISprite _SpriteCost;
+
+	private void Start()
+	{
+		cam = Camera.main;
+		if ((bool)_Sprite)
+		{
+			_Sprite.color = ((!IsActive) ? new Color(1f, 1f, 1f) : ((TileIndex <= 7) ? Game.MainGame.GetComponent<Game>().Colors[TileIndex] : Game.MainGame.GetComponent<Game>().Colors[8]));
+		}
+		if ((bool)_Label)
+		{
+			_Label.enabled = TileIndex < 8;
+		}
+		try
+		{
+			if ((bool)_Label)
+			{
+				_Label.text = ((TileIndex >= 8) ? string.Empty : Game.Word[TileIndex].ToString());
+			}
+		}
+		catch (Exception)
+		{
+		}
+		if (TileIndex > 7)
+		{
+			if ((bool)_Label)
+			{
+				_Label.color = new Color32(byte.MaxValue, 242, 130, byte.MaxValue);
+			}
+			if ((bool)_Sprite)
+			{
+				_Sprite.color = new Color(1f, 1f, 1f);
+			}
+		}
+		if ((bool)_Sprite && TileIndex < Game.MainGame.GetComponent<Game>().Colors.Length)
+		{
+			_Sprite.color = Game.MainGame.GetComponent<Game>().Colors[TileIndex];
+			_Sprite.enabled = true;
+		}
+		if ((bool)_SpriteBonus)
+		{
+			_SpriteBonus.enabled = TileIndex > 7;
+			_SpriteBonus.spriteName = GetSpriteName(TileIndex);
+		}
+		if ((bool)_Label)
+		{
+			Value = _Label.text;
+		}
+		ID = Game.id++;
+	}
+
+	public void onCatFallen()
+	{
+		TweenPosition tweenPosition = Game.GetGamObject("CatOpened").AddComponent<TweenPosition>();
+		tweenPosition.from = new Vector3(0f, 31.48f, 0f);
+		tweenPosition.to = new Vector3(0f, 566.36f, 0f);
+		tweenPosition.duration = 0.3f;
+		tweenPosition.delay = 3f;
+		EventDelegate.Add(tweenPosition.onFinished, onCatClosed);
+	}
+
+	public void onCatClosed()
+	{
+		Game.GetGamObject("LvlComplete").GetComponent<TweenPosition>().enabled = true;
+		Game.MainGame.GetComponent<Game>().InvokeLvlCompleteFallen();
+	}
+
+	private void comboFinished()
+	{
+		Game.Smile.GetComponent<TweenScale>().PlayReverse();
+	}
+
+	private void reshuffleSmileFinished()
+	{
+		TweenScale component = Game.GetGamObject("ReshuffleSmile").GetComponent<TweenScale>();
+		component.PlayReverse();
+		GetComponent<Tile>().Finished("PosFinished", component.duration + component.delay);
+	}
+
+	private void FixedUpdate()
+	{
+		if (!ToDestroy)
+		{
+			return;
+		}
+		bool flag = false;
+		foreach (GameObject item in Game.TileToDestroy)
+		{
+			if (!(item == null) && item.GetComponent<Tile>().ID == ID)
+			{
+				flag = true;
+				break;
+			}
+		}
+		if (!flag)
+		{
+			Game.TileToDestroy.Add(base.gameObject);
+			bool flag2 = false;
+			foreach (Tile wordLetter in Game.WordLetters)
+			{
+				if (wordLetter.TileIndex == GetComponent<Tile>().TileIndex)
+				{
+					flag2 = wordLetter.Score <= 0;
+					break;
+				}
+			}
+			OnTweenDestroy(base.gameObject, AnimTime, 0f, flag2);
+		}
+	}
+
+	public void UpdateTile()
+	{
+		if (GetComponent<UISprite>() == null || GetComponentInChildren<UILabel>() == null)
+		{
+			return;
+		}
+		UILabel[] componentsInChildren = GetComponentsInChildren<UILabel>();
+		if (ScoreGoal == 0)
+		{
+			if (TileIndex > 7)
+			{
+				GetComponent<UISprite>().color = new Color(1f, 1f, 1f);
+				GetComponentInChildren<UILabel>().color = new Color32(byte.MaxValue, 242, 130, byte.MaxValue);
+			}
+			else
+			{
+				GetComponent<UISprite>().spriteName = "plashka_pod_bukvu_2";
+				GetComponent<UISprite>().color = Game.MainGame.GetComponent<Game>().Colors[TileIndex];
+				GetComponentInChildren<UILabel>().color = Color.white;
+			}
+		}
+		UILabel[] array = componentsInChildren;
+		foreach (UILabel uILabel in array)
+		{
+			if (uILabel.name == "Label")
+			{
+				if (TileIndex < 8)
+				{
+					uILabel.text = Game.Word[TileIndex].ToString();
+					uILabel.enabled = true;
+				}
+				else
+				{
+					uILabel.enabled = false;
+				}
+				Value = uILabel.text;
+			}
+			else if (uILabel.name == "LabelCost")
+			{
+				uILabel.enabled = Cost > 0;
+				uILabel.text = (Cost + 1).ToString();
+			}
+			else
+			{
+				if (Score <= 5)
+				{
+					uILabel.transform.localScale = new Vector3(1f, 1f);
+				}
+				uILabel.text = Score.ToString();
+				if (Score == 0)
+				{
+					uILabel.enabled = false;
+				}
+			}
+		}
+		UISprite[] componentsInChildren2 = GetComponentsInChildren<UISprite>();
+		foreach (UISprite uISprite in componentsInChildren2)
+		{
+			if (uISprite.name == "Sprite")
+			{
+				uISprite.color = Game.MainGame.GetComponent<Game>().Colors[TileIndex];
+				uISprite.enabled = true;
+				uISprite.fillAmount = (float)(ScoreGoal - Score) / (float)ScoreGoal;
+			}
+			else if (uISprite.name == "SpriteCost")
+			{
+				uISprite.enabled = Cost > 0;
+				uISprite.GetComponent<TweenScale>().enabled = true;
+			}
+			if (uISprite.name == "SpriteBonus")
+			{
+				uISprite.enabled = TileIndex > 7;
+				uISprite.spriteName = GetSpriteName(TileIndex);
+			}
+		}
+	}
+
+	private void OnPress(bool isDown)
+	{
+		TileManager.check = true;
+		if (Game.finishTime > 0f || Game.StepsLeft == 0)
+		{
+			return;
+		}
+		Game.TilesCombinatedCount = 0;
+		if (isDown)
+		{
+			startPosition = cam.ScreenToWorldPoint(Input.mousePosition);
+			return;
+		}
+		if (!isDown && Game.BonusActivated || (!Game.fog.GetComponent<UISprite>().enabled && !Game.BonusActivated))
+		{
+			for (int i = 0; i < Game.FieldSize; i++)
+			{
+				for (int j = 0; j < Game.FieldSize; j++)
+				{
+					Game.Field[i, j].GetComponent<TweenAlpha>().enabled = false;
+					Game.Field[i, j].GetComponent<UISprite>().color = new Color(Game.Field[i, j].GetComponent<UISprite>().color.r, Game.Field[i, j].GetComponent<UISprite>().color.g, Game.Field[i, j].GetComponent<UISprite>().color.b, 1f);
+				}
+			}
+			if (Game.BonusActivated)
+			{
+				Game.SetTotalCount("TotalBonusWasted", 1);
+				Game.CheckAchievement("TotalBonusWasted", "TotalWasted100", 100, "ACHIEVEMENT_ID_TOTAL_WASTED_100");
+				Game.BonusActivated = false;
+				PlayerPrefs.SetInt(Game.BonusActivatedName, PlayerPrefs.GetInt(Game.BonusActivatedName) - 1);
+				startTileX = FieldX;
+				startTileY = FieldY;
+				PlayerPrefs.SetInt(Game.BonusActivatedName + "Activated", 1);
+				Game.combo = -100;
+				Transform transform = Game.GetGamObject("MainPanel").transform;
+				switch (Game.BonusActivatedName)
+				{
+				case "RemoveGivenLetter":
+					CanRemoveGivenLetter = true;
+					bonusTileActivated = 1;
+					Game.RemoveGivenLetter(TileIndex);
+					break;
+				case "RemoveRow":
+					Game.RemoveRow(startTileX);
+					Arrow(transform, Game.Field[FieldX, FieldY].transform.position, new Vector3(0.4f, 0.4f, 0f), new Vector3(0f, 0f, 90f), 0.8f, -400f, 0f);
+					Arrow(transform, Game.Field[FieldX, FieldY].transform.position, new Vector3(0.4f, 0.4f, 0f), new Vector3(0f, 0f, -90f), 0.8f, 400f, 0f);
+					Game.TilesCombinatedCount = 0;
+					break;
+				case "RemoveColumn":
+					Game.RemoveColumn(startTileY);
+					Arrow(transform, Game.Field[FieldX, FieldY].transform.position, new Vector3(0.4f, 0.4f, 0f), new Vector3(0f, 0f, 0f), 0.8f, 0f, 700f);
+					Arrow(transform, Game.Field[FieldX, FieldY].transform.position, new Vector3(0.4f, 0.4f, 0f), new Vector3(0f, 0f, 180f), 0.8f, 0f, -700f);
+					Game.TilesCombinatedCount = 0;
+					break;
+				case "RemoveCross":
+					Game.RemoveCross(startTileX, startTileY);
+					Arrow(transform, Game.Field[FieldX, FieldY].transform.position, new Vector3(0.4f, 0.4f, 0f), new Vector3(0f, 0f, 90f), 0.8f, -400f, 0f);
+					Arrow(transform, Game.Field[FieldX, FieldY].transform.position, new Vector3(0.4f, 0.4f, 0f), new Vector3(0f, 0f, -90f), 0.8f, 400f, 0f);
+					Arrow(transform, Game.Field[FieldX, FieldY].transform.position, new Vector3(0.4f, 0.4f, 0f), new Vector3(0f, 0f, 0f), 0.8f, 0f, 700f);
+					Arrow(transform, Game.Field[FieldX, FieldY].transform.position, new Vector3(0.4f, 0.4f, 0f), new Vector3(0f, 0f, 180f), 0.8f, 0f, -700f);
+					Game.TilesCombinatedCount = 0;
+					break;
+				case "BlowUp":
+					Game.BlowUp(startTileX, startTileY, 2);
+					Game.TilesCombinatedCount = 0;
+					break;
+				}
+				Game.UpdateBonus(Game.BonusActivatedName);
+				Game.BonusActivate(Game.BonusActivatedName, false);
+				return;
+			}
+			GameObject gamObject = Game.GetGamObject("TipTop");
+			GameObject gamObject2 = Game.GetGamObject("TipBottom");
+			if (TileIndex > 7 && !gamObject.GetComponent<UILabel>().enabled && !gamObject2.GetComponent<UILabel>().enabled)
+			{
+				gamObject.GetComponent<UILabel>().text = Game.GetTileBonusDescr(TileIndex);
+				gamObject.GetComponent<UILabel>().enabled = true;
+				Game.MainGame.GetComponent<Game>().InvokeTip1();
+				if (TileIndex != 10)
+				{
+					gamObject2.GetComponent<UILabel>().enabled = true;
+					Game.MainGame.GetComponent<Game>().InvokeTip2();
+				}
+			}
+			Game.combo = 0;
+			endPosition = cam.ScreenToWorldPoint(Input.mousePosition);
+			if (Mathf.Abs(startPosition.x - endPosition.x) < 0.03f && Mathf.Abs(startPosition.y - endPosition.y) < 0.03f)
+			{
+				return;
+			}
+			if (Mathf.Abs(startPosition.x - endPosition.x) > Mathf.Abs(startPosition.y - endPosition.y))
+			{
+				if (startPosition.x - endPosition.x > 0f)
+				{
+					GameObject[,] field = Game.Field;
+					int length = field.GetLength(0);
+					int length2 = field.GetLength(1);
+					for (int k = 0; k < length; k++)
+					{
+						for (int l = 0; l < length2; l++)
+						{
+							GameObject gameObject = field[k, l];
+							if (gameObject.GetComponent<Tile>().FieldX == FieldX && gameObject.GetComponent<Tile>().FieldY - FieldY == -1)
+							{
+								endTile = gameObject;
+								HorizontalMove = true;
+								break;
+							}
+						}
+					}
+				}
+				else if (startPosition.x - endPosition.x < 0f)
+				{
+					GameObject[,] field2 = Game.Field;
+					int length3 = field2.GetLength(0);
+					int length4 = field2.GetLength(1);
+					for (int m = 0; m < length3; m++)
+					{
+						for (int n = 0; n < length4; n++)
+						{
+							GameObject gameObject2 = field2[m, n];
+							if (gameObject2.GetComponent<Tile>().FieldX == FieldX && gameObject2.GetComponent<Tile>().FieldY - FieldY == 1)
+							{
+								endTile = gameObject2;
+								HorizontalMove = true;
+								break;
+							}
+						}
+					}
+				}
+				else
+				{
+					endTile = null;
+				}
+			}
+			else if (startPosition.y - endPosition.y > 0f)
+			{
+				GameObject[,] field3 = Game.Field;
+				int length5 = field3.GetLength(0);
+				int length6 = field3.GetLength(1);
+				for (int num = 0; num < length5; num++)
+				{
+					for (int num2 = 0; num2 < length6; num2++)
+					{
+						GameObject gameObject3 = field3[num, num2];
+						if (gameObject3.GetComponent<Tile>().FieldY == FieldY && gameObject3.GetComponent<Tile>().FieldX - FieldX == 1)
+						{
+							endTile = gameObject3;
+							HorizontalMove = false;
+							break;
+						}
+					}
+				}
+			}
+			else if (startPosition.y - endPosition.y < 0f)
+			{
+				GameObject[,] field4 = Game.Field;
+				int length7 = field4.GetLength(0);
+				int length8 = field4.GetLength(1);
+				for (int num3 = 0; num3 < length7; num3++)
+				{
+					for (int num4 = 0; num4 < length8; num4++)
+					{
+						GameObject gameObject4 = field4[num3, num4];
+						if (gameObject4.GetComponent<Tile>().FieldY == FieldY && gameObject4.GetComponent<Tile>().FieldX - FieldX == -1)
+						{
+							endTile = gameObject4;
+							HorizontalMove = false;
+							break;
+						}
+					}
+				}
+			}
+			else
+			{
+				endTile = null;
+			}
+			if (endTile == null)
+			{
+				return;
+			}
+			if (HorizontalMove)
+			{
+				Vector3 vector = Game.FieldPositions[GetComponent<Tile>().FieldX, GetComponent<Tile>().FieldY];
+				Vector3 vector2 = Game.FieldPositions[endTile.GetComponent<Tile>().FieldX, endTile.GetComponent<Tile>().FieldY];
+				Swap(base.gameObject.GetComponent<Tile>(), endTile.GetComponent<Tile>());
+				if (Game.CheckRow(FieldX).Count == 0 && Game.CheckColumn(FieldY).Count == 0 && Game.CheckColumn(tempY).Count == 0)
+				{
+					Swap(base.gameObject.GetComponent<Tile>(), endTile.GetComponent<Tile>());
+					OnTween(base.gameObject, vector, vector2, AnimTime, 0f, true, false);
+					OnTween(endTile, vector2, vector, AnimTime, 0f, true, false);
+					return;
+				}
+				if (Game.FieldSize != 5)
+				{
+					Game.StepsLeft--;
+					if (Game.StepsLeft < 0)
+					{
+						Game.StepsLeft = 0;
+					}
+					if (Game.StepsLeft <= 5)
+					{
+						Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(218, 0, 0, byte.MaxValue);
+					}
+					else
+					{
+						Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(87, 163, 3, byte.MaxValue);
+					}
+					Game.GetGamObject("StepsLeftLabel").GetComponent<UILabel>().text = Game.StepsLeft.ToString();
+				}
+				startTileX = FieldX;
+				startTileY = FieldY;
+				Game.x1 = -1;
+				Game.y1 = FieldY;
+				Game.x2 = -1;
+				Game.y2 = endTile.GetComponent<Tile>().FieldY;
+				OnTween(base.gameObject, vector, vector2, AnimTime, 0f, false, false);
+				OnTween(endTile, vector2, vector, AnimTime, 0f, false, false);
+				return;
+			}
+			if (!HorizontalMove)
+			{
+				Vector3 vector3 = Game.FieldPositions[GetComponent<Tile>().FieldX, GetComponent<Tile>().FieldY];
+				Vector3 vector4 = Game.FieldPositions[endTile.GetComponent<Tile>().FieldX, endTile.GetComponent<Tile>().FieldY];
+				Swap(base.gameObject.GetComponent<Tile>(), endTile.GetComponent<Tile>());
+				startTileX = FieldX;
+				startTileY = FieldY;
+				if (Game.CheckColumn(FieldY).Count == 0 && Game.CheckRow(FieldX).Count == 0 && Game.CheckRow(tempX).Count == 0)
+				{
+					Swap(base.gameObject.GetComponent<Tile>(), endTile.GetComponent<Tile>());
+					OnTween(base.gameObject, vector3, vector4, AnimTime, 0f, true, false);
+					OnTween(endTile, vector4, vector3, AnimTime, 0f, true, false);
+					return;
+				}
+				if (Game.FieldSize != 5)
+				{
+					Game.StepsLeft--;
+					if (Game.StepsLeft < 0)
+					{
+						Game.StepsLeft = 0;
+					}
+					if (Game.StepsLeft <= 5)
+					{
+						Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(218, 0, 0, byte.MaxValue);
+					}
+					else
+					{
+						Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(87, 163, 3, byte.MaxValue);
+					}
+					Game.GetGamObject("StepsLeftLabel").GetComponent<UILabel>().text = Game.StepsLeft.ToString();
+				}
+				startTileX = FieldX;
+				startTileY = FieldY;
+				Game.x1 = ((FieldX > endTile.GetComponent<Tile>().FieldX) ? endTile.GetComponent<Tile>().FieldX : FieldX);
+				Game.x2 = ((FieldX > endTile.GetComponent<Tile>().FieldX) ? FieldX : endTile.GetComponent<Tile>().FieldX);
+				Game.y1 = -1;
+				Game.y2 = -1;
+				OnTween(base.gameObject, vector3, vector4, AnimTime, 0f, false, false);
+				OnTween(endTile, vector4, vector3, AnimTime, 0f, false, false);
+			}
+		}
+	}
+
+	private void Swap(Tile t1, Tile t2)
+	{
+		t1.tempX = t1.FieldX;
+		t1.tempY = t1.FieldY;
+		t1.FieldX = t2.FieldX;
+		t1.FieldY = t2.FieldY;
+		t2.FieldX = t1.tempX;
+		t2.FieldY = t1.tempY;
+		GameObject gameObject = Game.Field[t1.FieldX, t1.FieldY];
+		Game.Field[t1.FieldX, t1.FieldY] = Game.Field[t2.FieldX, t2.FieldY];
+		Game.Field[t2.FieldX, t2.FieldY] = gameObject;
+	}
+
+	public void OnTween(GameObject tile, Vector3 from, Vector3 to, float time, float delay, bool wrongMove, bool curve)
+	{
+		if (!Game.IsGameOver)
+		{
+			return;
+		}
+		Game.noStepsDelay = 2f;
+		Game.tipDelay = 3f;
+		if ((bool)tile.GetComponent<TweenPosition>())
+		{
+			UnityEngine.Object.Destroy(tile.GetComponent<TweenPosition>());
+		}
+		if ((bool)tile.GetComponent<TweenScale>())
+		{
+			UnityEngine.Object.Destroy(tile.GetComponent<TweenScale>());
+		}
+		TweenPosition tweenPosition = tile.AddComponent<TweenPosition>();
+		tweenPosition.from = from;
+		tweenPosition.to = to;
+		tweenPosition.duration = time;
+		if (wrongMove)
+		{
+			tweenPosition.delay = delay * 2f;
+			tweenPosition.animationCurve = AnimWrong;
+		}
+		else
+		{
+			tweenPosition.delay = delay;
+			tweenPosition.animationCurve = ((!curve) ? GameObject.Find("Game").GetComponent<Game>().Anim2 : GameObject.Find("Game").GetComponent<Game>().Anim);
+		}
+		if ((bool)tile.GetComponent<Tile>())
+		{
+			tile.GetComponent<Tile>().Finished("PosFinished", tweenPosition.delay + tweenPosition.duration);
+			return;
+		}
+		Debug.Log(delay + "  " + time + " " + tweenPosition.name);
+		EventDelegate.Add(tweenPosition.onFinished, PosFinished);
+	}
+
+	public void OnTweenDestroy(GameObject tile, float time, float delay, bool justScale)
+	{
+		if ((bool)tile.GetComponent<TweenPosition>())
+		{
+			UnityEngine.Object.Destroy(tile.GetComponent<TweenPosition>());
+		}
+		if ((bool)tile.GetComponent<TweenScale>())
+		{
+			UnityEngine.Object.Destroy(tile.GetComponent<TweenScale>());
+		}
+		Game.noStepsDelay = 2f;
+		Game.tipDelay = 3f;
+		if (tile.GetComponent<Tile>().TileIndex > 7 && tile.GetComponent<Tile>().TileIndex < 10)
+		{
+			TweenScale tweenScale = tile.AddComponent<TweenScale>();
+			tweenScale.from = ((tile.GetComponent<Tile>().TileIndex != 8) ? new Vector3(tile.transform.localScale.x * 2f, tile.transform.localScale.y * 2f) : tile.transform.localScale);
+			tweenScale.to = ((tile.GetComponent<Tile>().TileIndex != 8) ? new Vector3(tile.transform.localScale.x * 2f, tile.transform.localScale.y * 2f) : new Vector3(0.8f, 0.8f, 0f));
+			tweenScale.duration = ((tile.GetComponent<Tile>().TileIndex != 8) ? (time * 3f) : (time * 2f));
+			tweenScale.delay = delay;
+			tweenScale.animationCurve = Anim;
+			tile.GetComponent<UISprite>().enabled = false;
+			TweenPosition tweenPosition = tile.AddComponent<TweenPosition>();
+			tile.transform.parent = ((tile.GetComponent<Tile>().TileIndex == 8) ? Game.GetGamObject("StepsPanel").transform : Game.GetGamObject("CoinTop").transform);
+			tweenPosition.from = tile.transform.localPosition;
+			tile.GetComponent<UISprite>().ParentHasChanged();
+			UISprite[] componentsInChildren = tile.GetComponentsInChildren<UISprite>();
+			foreach (UISprite uISprite in componentsInChildren)
+			{
+				uISprite.GetComponent<UIWidget>().depth = 0;
+				uISprite.ParentHasChanged();
+			}
+			tweenPosition.to = ((tile.GetComponent<Tile>().TileIndex == 8) ? Game.GetGamObject("StepsLeft").transform.localPosition : Game.GetGamObject("LabelCoin").transform.localPosition);
+			tweenPosition.duration = ((tile.GetComponent<Tile>().TileIndex != 8) ? (time * 3f) : (time * 2f));
+			tweenPosition.animationCurve = Anim;
+			tweenPosition.delay = delay;
+			tile.GetComponent<Tile>().Finished("OnScaleFinished", tweenPosition.delay + tweenPosition.duration);
+		}
+		else if (tile.GetComponent<Tile>().TileIndex >= 10)
+		{
+			TweenScale tweenScale2 = tile.AddComponent<TweenScale>();
+			tweenScale2.from = tile.transform.localScale;
+			tweenScale2.to = new Vector3(0f, 0f, 0f);
+			tweenScale2.duration = time;
+			tweenScale2.delay = delay;
+			tweenScale2.animationCurve = Anim;
+			tile.GetComponent<Tile>().Finished("OnScaleFinished", tweenScale2.delay + tweenScale2.duration);
+		}
+		else if (justScale)
+		{
+			TweenScale tweenScale3 = tile.AddComponent<TweenScale>();
+			tweenScale3.from = tile.transform.localScale;
+			tweenScale3.to = new Vector3(0.8f, 0.8f, 0f);
+			tweenScale3.duration = time;
+			tweenScale3.delay = delay;
+			tweenScale3.animationCurve = Anim;
+			TweenPosition tweenPosition2 = tile.AddComponent<TweenPosition>();
+			tile.transform.parent = Game.GetGamObject("BonusStepsPanel").transform;
+			tweenPosition2.from = tile.transform.localPosition;
+			tile.GetComponent<UISprite>().ParentHasChanged();
+			tile.GetComponentInChildren<UILabel>().ParentHasChanged();
+			tweenPosition2.to = Game.GetGamObject("BonusStepsButton").transform.localPosition;
+			tweenPosition2.duration = time * 3f;
+			tweenPosition2.animationCurve = Anim;
+			tweenPosition2.delay = delay;
+			tile.GetComponent<Tile>().Finished("OnScaleFinished", tweenPosition2.delay + tweenPosition2.duration);
+		}
+		else
+		{
+			TweenScale tweenScale4 = tile.AddComponent<TweenScale>();
+			tweenScale4.from = tile.transform.localScale;
+			tweenScale4.to = new Vector3(0.7f, 0.7f, 0f);
+			tweenScale4.duration = time;
+			tweenScale4.delay = delay;
+			tweenScale4.animationCurve = Anim;
+			TweenPosition tweenPosition3 = tile.AddComponent<TweenPosition>();
+			tile.transform.parent = Game.GetGamObject("WordPanel").transform;
+			tile.GetComponent<UIWidget>().depth = 1;
+			tile.GetComponentInChildren<UILabel>().GetComponent<UIWidget>().depth = 2;
+			tweenPosition3.from = tile.transform.localPosition;
+			tile.GetComponent<UISprite>().ParentHasChanged();
+			tile.GetComponentInChildren<UILabel>().ParentHasChanged();
+			foreach (Tile wordLetter in Game.WordLetters)
+			{
+				if (wordLetter.TileIndex == tile.GetComponent<Tile>().TileIndex)
+				{
+					tweenPosition3.to = wordLetter.gameObject.transform.localPosition;
+					break;
+				}
+			}
+			tweenPosition3.duration = time * 3f;
+			tweenPosition3.animationCurve = Anim;
+			tweenPosition3.delay = delay;
+			tile.GetComponent<Tile>().Finished("OnScaleFinished", tweenPosition3.delay + tweenPosition3.duration);
+		}
+	}
+
+	private void PosFinished()
+	{
+		TileManager.check = true;
+	}
+
+	public void Finished(string name, float time)
+	{
+		Invoke(name, time + 0.05f);
+		if (Game.finishTime < time + 0.01f)
+		{
+			Game.finishTime = time + 0.01f;
+		}
+	}
+
+	private void OnScaleFinished()
+	{
+		for (int i = 0; i < Game.TileToDestroy.Count; i++)
+		{
+			if (base.gameObject == Game.TileToDestroy[i])
+			{
+				Game.TileToDestroy.RemoveAt(i);
+				break;
+			}
+		}
+		OnDestroyNow();
+		TileManager.check = true;
+	}
+
+	private void OnDestroyNow()
+	{
+		Game.combo++;
+		if (TileIndex == 8 && Game.GetGamObject("StepsLeftLabel") != null && Game.GetGamObject("TimeLeftLabel") != null)
+		{
+			Game.StepsLeft += 3;
+			Game.GetGamObject("StepsLeftLabel").GetComponent<UILabel>().text = Game.StepsLeft.ToString();
+			Game.GetGamObject("TimeLeftLabel").GetComponent<UILabel>().text = Game.StepsLeft.ToString();
+			Game.GetGamObject("TimeLeftProgress").GetComponent<UISprite>().fillAmount = 1f - (float)Game.StepsLeft / (float)Game.StepsLeftStart;
+			if (Game.StepsLeft <= 5)
+			{
+				Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(218, 0, 0, byte.MaxValue);
+			}
+			else
+			{
+				Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(87, 163, 3, byte.MaxValue);
+			}
+		}
+		if (TileIndex == 9 && Game.GetGamObject("LabelCoin") != null)
+		{
+			PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money") + Game.BonusCoinCount);
+			Game.GetGamObject("LabelCoin").GetComponent<UILabel>().text = PlayerPrefs.GetInt("Money").ToString();
+		}
+		if (TileIndex == 11)
+		{
+			Game.bonusRowCount++;
+			Game.bonusRowCount += Cost;
+			Game.dr1 = FieldX;
+		}
+		else if (TileIndex == 12)
+		{
+			Game.bonusColumnCount++;
+			Game.bonusColumnCount += Cost;
+			Game.dc1 = FieldY;
+		}
+		else if (TileIndex == 14)
+		{
+			Game.bonusBlowUpCount++;
+			Game.bonusBlowUpCount += Cost;
+			Game.dr1 = FieldX;
+			Game.dc1 = FieldY;
+		}
+		else if (TileIndex == 13)
+		{
+			Game.bonusCrossFlag++;
+			Game.bonusCrossFlag += Cost;
+			Game.dr1 = FieldX;
+			Game.dc1 = FieldY;
+		}
+		else if (TileIndex == 15)
+		{
+			bonusTileActivated = 1;
+			Game.bonusRemoveGivenFlag++;
+			Game.bonusRemoveGivenFlag += Cost;
+		}
+		else if (TileIndex == 16)
+		{
+			int num = 0;
+			int tileIndex = 0;
+			foreach (Tile wordLetter in Game.WordLetters)
+			{
+				if (wordLetter.Score > num)
+				{
+					num = wordLetter.Score;
+					tileIndex = wordLetter.TileIndex;
+				}
+			}
+			Game.TilesCombinated.Add(GetComponent<Tile>());
+			Game.IncreaseLetterCost(tileIndex);
+		}
+		else if (TileIndex == 21)
+		{
+			Game.CreateBonus();
+		}
+		else if (TileIndex == 20)
+		{
+			bonusTileActivated = 1;
+			Game.bonusRemoveDiagonalRightFlag++;
+			Game.bonusRemoveDiagonalRightFlag += Cost;
+		}
+		else if (TileIndex == 19)
+		{
+			bonusTileActivated = 1;
+			Game.bonusRemoveDiagonalLeftFlag++;
+			Game.bonusRemoveDiagonalLeftFlag += Cost;
+		}
+		else if (TileIndex == 17)
+		{
+			bonusTileActivated = 1;
+			Game.bonusRemoveDiagonalFlag++;
+			Game.bonusRemoveDiagonalFlag += Cost;
+		}
+		foreach (Tile wordLetter2 in Game.WordLetters)
+		{
+			if (wordLetter2.TileIndex != GetComponent<Tile>().TileIndex)
+			{
+				continue;
+			}
+			wordLetter2.IsActive = true;
+			wordLetter2.Score--;
+			wordLetter2.Score -= Cost;
+			UILabel[] componentsInChildren = wordLetter2.gameObject.GetComponentsInChildren<UILabel>();
+			foreach (UILabel uILabel in componentsInChildren)
+			{
+				if (uILabel.name == "LabelScore")
+				{
+					if (wordLetter2.Score > 5)
+					{
+						uILabel.transform.localScale = new Vector3(1f, 1f);
+						uILabel.GetComponent<TweenScale>().ResetToBeginning();
+						uILabel.GetComponent<TweenScale>().PlayForward();
+					}
+					else
+					{
+						uILabel.GetComponent<TweenScale>().enabled = false;
+						uILabel.transform.localScale = new Vector3(1f, 1f);
+					}
+				}
+			}
+			if (wordLetter2.Score <= 0)
+			{
+				try
+				{
+					Game.BonusStepsProgress += Cost + 1;
+					Game.GetGamObject("BonusStepsProgress").GetComponent<UISprite>().fillAmount = Game.BonusStepsProgress / Game.BonusStepsProgressMax;
+					if (Game.BonusStepsProgress >= Game.BonusStepsProgressMax)
+					{
+						Game.BonusStepsProgress -= Game.BonusStepsProgressMax;
+						Game.StepsLeft += 3;
+					}
+					if (Game.StepsLeft <= 5)
+					{
+						Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(218, 0, 0, byte.MaxValue);
+					}
+					else
+					{
+						Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(87, 163, 3, byte.MaxValue);
+					}
+					Game.GetGamObject("StepsLeftLabel").GetComponent<UILabel>().text = Game.StepsLeft.ToString();
+				}
+				catch (Exception)
+				{
+				}
+			}
+			if (wordLetter2.Score < 0)
+			{
+				wordLetter2.Score = 0;
+			}
+			wordLetter2.UpdateTile();
+			break;
+		}
+		if ((bool)GetComponent<TweenPosition>())
+		{
+			UnityEngine.Object.Destroy(GetComponent<TweenPosition>());
+		}
+		if ((bool)GetComponent<TweenScale>())
+		{
+			UnityEngine.Object.Destroy(GetComponent<TweenScale>());
+		}
+		ToDestroy = false;
+		FieldX = 0;
+		FieldY = 0;
+		TileIndex = -1;
+		Score = 0;
+		ScoreGoal = 0;
+		Cost = 0;
+		wrongPosTimer = 0.5f;
+		destroyTimer = 1.2f;
+		Game.UsedTiles.Add(base.gameObject);
+		TileManager.check = true;
+		base.gameObject.SetActive(false);
+	}
+
+	private void ChechToDestroy()
+	{
+		Debug.Log("ChechToDestroy");
+		Game.SetTotalCount("TotalLetters", 1);
+		Game.CheckAchievement("TotalLetters", "TotalLetters200", 200, "ACHIEVEMENT_ID_TOTAL_LETTERS_200");
+		Game.CheckAchievement("TotalLetters", "TotalLetters1000", 1000, "ACHIEVEMENT_ID_TOTAL_LETTERS_1000");
+		Game.CheckAchievement("TotalLetters", "TotalLetters3000", 3000, "ACHIEVEMENT_ID_TOTAL_LETTERS_3000");
+		foreach (GameObject item in Game.TileToDestroy)
+		{
+			for (int num = 0; num < Game.TileToDestroy.Count; num++)
+			{
+				if (item == Game.TileToDestroy[num])
+				{
+					Game.TileToDestroy.RemoveAt(num);
+					break;
+				}
+			}
+			item.SendMessage("OnDestroyNow");
+			break;
+		}
+	}
+
+	public void Arrow(Transform trans, Vector3 position, Vector3 scale, Vector3 rotate, float destroyTime, float x, float y)
+	{
+		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Game.ArrowPrefab, new Vector3(0f, 0f), Quaternion.identity);
+		gameObject.transform.parent = trans;
+		gameObject.transform.Rotate(rotate);
+		gameObject.transform.localScale = scale;
+		gameObject.transform.position = position;
+		OnTween(gameObject, gameObject.transform.localPosition, new Vector3(gameObject.transform.localPosition.x + x, gameObject.transform.localPosition.y + y), destroyTime, 0f, false, false);
+		UnityEngine.Object.Destroy(gameObject, destroyTime + 0.05f);
+	}
+
+	public string GetSpriteName(int index)
+	{
+		switch (index)
+		{
+		case 8:
+			return "bonus9";
+		case 9:
+			return "bonus10";
+		case 10:
+			return "bonus6";
+		case 11:
+			return "bonus1";
+		case 12:
+			return "bonus2";
+		case 13:
+			return "bonus4";
+		case 14:
+			return "bonus3";
+		case 15:
+			return "bonus5";
+		case 16:
+			return "bonus11";
+		case 17:
+			return "bonus13";
+		case 18:
+			return "bonus12";
+		case 19:
+			return "bonus15";
+		case 20:
+			return "bonus14";
+		case 21:
+			return "bonus21";
+		default:
+			return "bonus4";
+		}
+	}
+}
