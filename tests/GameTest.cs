@@ -75,14 +75,14 @@ public abstract class GameTest : IDisposable
 
 	protected static Tile TileAt(int row, int column) => Game.Field[row, column].GetComponent<Tile>();
 
-	/// <summary>Sets the letters on the board: row by row, each a digit of a letter index.</summary>
+	/// <summary>Sets the board: a string a row from the top, a character a tile: 0-9, then A for 10 and on.</summary>
 	protected static void Arrange(params string[] rows)
 	{
 		for (int i = 0; i < rows.Length; i++)
 			for (int j = 0; j < rows[i].Length; j++)
 			{
 				Tile t = TileAt(i, j);
-				t.TileIndex = rows[i][j] - '0';
+				t.TileIndex = rows[i][j] <= '9' ? rows[i][j] - '0' : rows[i][j] - 'A' + 10;
 				t.UpdateTile();
 			}
 	}

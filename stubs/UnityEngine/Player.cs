@@ -66,7 +66,7 @@ namespace UnityEngine
 			Engine.Frame();
 		}
 
-		/// <summary>Each visible label's text and sprite's name with its screen point.</summary>
+		/// <summary>Each visible label's text and sprite's name with its screen point, on screen.</summary>
 		public static void Show(GameObject root, TextWriter output)
 		{
 			var widgets = root != null ? root.GetComponentsInChildren<UIWidget>() : Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<UIWidget>()).ToArray();
@@ -74,9 +74,10 @@ namespace UnityEngine
 			{
 				Vector3 scale = widget.transform.lossyScale;
 				if (!widget.enabled || widget.color.a <= 0f || scale.x == 0f || scale.y == 0f) continue;
-				Vector3 p = widget.transform.position;
+				Vector3 p = widget.transform.position + new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+				if (p.x < 0f || p.x > Screen.width || p.y < 0f || p.y > Screen.height) continue;
 				string what = widget is UILabel l ? "\"" + l.text + "\"" : widget is UISprite s ? "[" + s.spriteName + "]" : null;
-				if (what != null) output.WriteLine($"{widget.name} {what} at {p.x + Screen.width / 2f:0}, {p.y + Screen.height / 2f:0}");
+				if (what != null) output.WriteLine($"{widget.name} {what} at {p.x:0}, {p.y:0}");
 			}
 		}
 	}
