@@ -240,17 +240,17 @@ public class TileManager : Tile
                 if (Game.StepsLeft >= 15)
                 {
                     Game.GetGamObject("Stars").GetComponent<UISprite>().spriteName = "zvezdi 3";
-                    PlayerPrefs.SetInt(PlayerPrefs.GetString("CatNumber" + Game.CatNumber + "Name") + (Game.WordToReplay == -1 ? PlayerPrefs.GetInt("CatNumber" + Game.CatNumber + "Done") : Game.WordToReplay).ToString(), 3);
+                    PlayerPrefs.SetInt(PlayerPrefs.GetString("CatNumber" + Game.CatNumber + "Name") + (Game.WordToReplay == -1 ? PlayerPrefs.GetInt("CatNumber" + Game.CatNumber + "Done") + 1 : Game.WordToReplay).ToString(), 3);
                     Game.GetGamObject("RightHandKruto").transform.localScale = new Vector3(0, 0);
                     Game.GetGamObject("LeftHandSuper").transform.localScale = new Vector3(0, 0);
                 }
                 else if (Game.StepsLeft >= 8 && Game.StepsLeft < 15)
                 {
                     Game.GetGamObject("Stars").GetComponent<UISprite>().spriteName = "zvezdi 2";
-                    if (PlayerPrefs.GetInt(PlayerPrefs.GetString("CatNumber" + Game.CatNumber + "Name") + (Game.WordToReplay == -1 ? PlayerPrefs.GetInt("CatNumber" + Game.CatNumber + "Done") : Game.WordToReplay).ToString()) < 3 ||
-                        !PlayerPrefs.HasKey(PlayerPrefs.GetString("CatNumber" + Game.CatNumber + "Name") + (Game.WordToReplay == -1 ? PlayerPrefs.GetInt("CatNumber" + Game.CatNumber + "Done") : Game.WordToReplay).ToString()))
+                    if (PlayerPrefs.GetInt(PlayerPrefs.GetString("CatNumber" + Game.CatNumber + "Name") + (Game.WordToReplay == -1 ? PlayerPrefs.GetInt("CatNumber" + Game.CatNumber + "Done") + 1 : Game.WordToReplay).ToString()) < 3 ||
+                        !PlayerPrefs.HasKey(PlayerPrefs.GetString("CatNumber" + Game.CatNumber + "Name") + (Game.WordToReplay == -1 ? PlayerPrefs.GetInt("CatNumber" + Game.CatNumber + "Done") + 1 : Game.WordToReplay).ToString()))
                     {
-                        PlayerPrefs.SetInt(PlayerPrefs.GetString("CatNumber" + Game.CatNumber + "Name") + (Game.WordToReplay == -1 ? PlayerPrefs.GetInt("CatNumber" + Game.CatNumber + "Done") : Game.WordToReplay).ToString(), 2);
+                        PlayerPrefs.SetInt(PlayerPrefs.GetString("CatNumber" + Game.CatNumber + "Name") + (Game.WordToReplay == -1 ? PlayerPrefs.GetInt("CatNumber" + Game.CatNumber + "Done") + 1 : Game.WordToReplay).ToString(), 2);
                     }
                     Game.GetGamObject("RightHandSuper").transform.localScale = new Vector3(0, 0);
                     Game.GetGamObject("LeftHandMega").transform.localScale = new Vector3(0, 0);
