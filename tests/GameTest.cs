@@ -23,7 +23,10 @@ public abstract class GameTest : IDisposable
 	readonly TextWriter console = Console.Out;
 	protected readonly StringWriter Log = new StringWriter();
 
-	protected GameTest()
+	protected GameTest() => Fresh();
+
+	/// <summary>A clean engine, empty PlayerPrefs and the game's statics as a fresh start finds them.</summary>
+	protected void Fresh()
 	{
 		foreach (var kv in fresh) kv.Key.SetValue(null, kv.Value);
 		Engine.Reset();
