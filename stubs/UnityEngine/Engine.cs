@@ -230,7 +230,11 @@ namespace UnityEngine
 				c.gameObject.components.Remove(c);
 				return;
 			}
-			var go = (GameObject)obj;
+			if (!(obj is GameObject go))
+			{
+				obj.destroyed = true;
+				return;
+			}
 			if (go.activeInHierarchy)
 				foreach (MonoBehaviour b in go.GetComponentsInChildrenAll<MonoBehaviour>().Where(b => b.enabled)) Call(b, "OnDisable", null);
 			go.transform.parent?.children.Remove(go.transform);
