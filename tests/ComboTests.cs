@@ -6,6 +6,18 @@ public class ComboTests : GameTest
 {
 	static int LettersLeft() => Game.WordLetters.Sum(t => t.Score);
 
+	/// <summary>The most arrows seen at once over the seconds given.</summary>
+	static int ArrowsWithin(float seconds)
+	{
+		int most = 0;
+		for (float t = 0f; t < seconds; t += 0.1f)
+		{
+			Wait(0.1f);
+			most = System.Math.Max(most, Engine.Objects.Count(g => g.name == "Arrow(Clone)"));
+		}
+		return most;
+	}
+
 	[Fact]
 	public void FourInALineRaiseTheCostOfThatLettersOtherTiles()
 	{
@@ -32,14 +44,36 @@ public class ComboTests : GameTest
 		int letters = LettersLeft();
 
 		Swipe(5, 2, 0, 1);
-		Wait(1.5f);
-		Assert.NotNull(GameObject.Find("Arrow(Clone)"));
-		Wait(2f);
+		Assert.Equal(2, ArrowsWithin(3.5f));
 
 		Assert.True(letters - LettersLeft() >= 10);
 		Assert.Equal("super", Game.Smile.GetComponent<UISprite>().spriteName);
 		Assert.True(Game.Smile.GetComponent<UISprite>().enabled);
 		Assert.Contains("sound: smile1", Log.ToString());
+	}
+
+	[Fact]
+	public void SixInARowAndColumnClearTheCross()
+	{
+		StartGame();
+		Arrange("012345", "234501", "400123", "002345", "030045", "400123");
+
+		Swipe(5, 1, 0, 1);
+
+		Assert.Equal(4, ArrowsWithin(3.5f));
+	}
+
+	[Fact]
+	public void ARowBonusTileThatFallsToTheBottomClearsThatRow()
+	{
+		StartGame();
+		Arrange("012345", "234501", "450123", "012345", "B10123", "003023");
+		int letters = LettersLeft();
+
+		Swipe(5, 3, -1, 0);
+		Wait(5f);
+
+		Assert.True(letters - LettersLeft() >= 3 + 5);
 	}
 
 	[Fact]
