@@ -276,8 +276,9 @@ public static class Scenes
 
 		GameObject tutorial = Panel("TutorialPanel", 6);
 		Sprite("Combos", tutorial, 0f, -100f, "combos", false);
+		string[] texts = { "Собери слово из букв на поле", "Столько букв каждого цвета ещё нужно", "Так идёт прогресс категории", "Столько ходов осталось", "", "" };
 		for (int i = 1; i <= 6; i++)
-			if (i != 5) Label("Step" + i, tutorial, 0f, 150f, "", false);
+			if (i != 5) Label("Step" + i, tutorial, 0f, 150f, texts[i - 1], false);
 		Label("TipTop", tutorial, 0f, 200f, "", false);
 		Label("TipBottom", tutorial, 0f, -380f, "", false);
 

@@ -38,12 +38,15 @@ namespace UnityEngine
 					break;
 				case "tap":
 					Drag(F(w[1]), F(w[2]), F(w[1]), F(w[2]));
+					Engine.Frame();
 					break;
 				case "drag":
 					Drag(F(w[1]), F(w[2]), F(w[3]), F(w[4]));
+					Engine.Frame();
 					break;
 				case "key":
 					Input.PressKey(w[1]);
+					Engine.Frame();
 					Engine.Frame();
 					break;
 				case "wait":
