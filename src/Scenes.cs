@@ -171,7 +171,7 @@ public static class Scenes
 
 		GameObject viewport = Make("ViewportCamera");
 		UIViewport view = viewport.AddComponent<UIViewport>();
-		viewport.AddComponent<Camera>().enabled = false;
+		viewport.AddComponent<Camera>();
 		view.topLeft = Make("TopLeft", null, -300f, 300f).transform;
 		view.bottomRight = Make("BottomRight", null, 300f, -420f).transform;
 	}

@@ -86,7 +86,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum KeyCode { None, Escape, S, D }
+	public enum KeyCode { None, Escape }
 
 	/// <summary>Set by the player: the pointer, and the keys pressed and released this frame.</summary>
 	public static class Input
