@@ -82,7 +82,7 @@ public static class Scenes
 		return prefabs;
 	}
 
-	static void Camera(string name = "Camera") => Make(name).AddComponent<Camera>();
+	static void Camera() => Make("Camera").AddComponent<Camera>();
 
 	/// <summary>0: the main menu.</summary>
 	static void Menu()
@@ -241,8 +241,9 @@ public static class Scenes
 		GameObject smile = Sprite("Smile", mainPanel, 0f, 30f, "super", false).gameObject;
 		Tween<TweenScale>(smile, 0.3f).from = Vector3.zero;
 		script._Smile = smile;
-		Tween<TweenScale>(Sprite("ReshuffleSmile", mainPanel, 0f, 30f, "reshuffle").gameObject, 0.3f).from = Vector3.zero;
-		GameObject.Find("ReshuffleSmile").transform.localScale = Vector3.zero;
+		GameObject reshuffle = Sprite("ReshuffleSmile", mainPanel, 0f, 30f, "reshuffle").gameObject;
+		reshuffle.transform.localScale = Vector3.zero;
+		Tween<TweenScale>(reshuffle, 0.3f).from = Vector3.zero;
 
 		GameObject coinPanel = Panel("CoinLevelPanel", 3, null, 0f, 440f);
 		script.StarLabel = Label("StarLabel", coinPanel, -200f, 0f).gameObject;

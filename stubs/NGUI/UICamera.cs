@@ -10,7 +10,7 @@ public static class UICamera
 
 	public static GameObject Hit(Vector2 screen)
 	{
-		Vector3 p = new Vector3(screen.x - Screen.width / 2f, screen.y - Screen.height / 2f, 0f);
+		Vector3 p = Camera.main.ScreenToWorldPoint(new Vector3(screen.x, screen.y, 0f));
 		return Engine.Objects.Where(g => g.activeInHierarchy && Under(g, p) && Visible(g))
 			.Select((g, order) => (g, order))
 			.OrderByDescending(h => PanelDepth(h.g.transform)).ThenByDescending(h => h.g.GetComponent<UIWidget>()?.depth ?? 0).ThenByDescending(h => h.order)

@@ -77,7 +77,7 @@ namespace UnityEngine
 			{
 				Vector3 scale = widget.transform.lossyScale;
 				if (!widget.enabled || widget.color.a <= 0f || scale.x == 0f || scale.y == 0f) continue;
-				Vector3 p = widget.transform.position + new Vector3(Screen.width / 2f, Screen.height / 2f, 0f);
+				Vector3 p = Camera.main.WorldToScreenPoint(widget.transform.position);
 				if (p.x < 0f || p.x > Screen.width || p.y < 0f || p.y > Screen.height) continue;
 				string what = widget is UILabel l ? "\"" + l.text + "\"" : widget is UISprite s ? "[" + s.spriteName + "]" : null;
 				if (what != null) output.WriteLine($"{widget.name} {what} at {p.x:0}, {p.y:0}");
