@@ -69,7 +69,7 @@ namespace UnityEngine
 			Engine.Frame();
 		}
 
-		/// <summary>Each visible label's text and sprite's name with its screen point, on screen.</summary>
+		/// <summary>Each visible label's text and sprite's name, with its tint, a sprite's fill and its screen point, on screen.</summary>
 		public static void Show(GameObject root, TextWriter output)
 		{
 			var widgets = root != null ? root.GetComponentsInChildren<UIWidget>() : Engine.Objects.Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<UIWidget>()).ToArray();
@@ -80,8 +80,16 @@ namespace UnityEngine
 				Vector3 p = Camera.main.WorldToScreenPoint(widget.transform.position);
 				if (p.x < 0f || p.x > Screen.width || p.y < 0f || p.y > Screen.height) continue;
 				string what = widget is UILabel l ? "\"" + l.text + "\"" : widget is UISprite s ? "[" + s.spriteName + "]" : null;
-				if (what != null) output.WriteLine($"{widget.name} {what} at {p.x:0}, {p.y:0}");
+				if (what == null) continue;
+				Color c = widget.color;
+				if (c.r != 1f || c.g != 1f || c.b != 1f || c.a < 1f)
+					what += " #" + Hex(c.r) + Hex(c.g) + Hex(c.b) + (c.a < 1f ? Hex(c.a) : "");
+				if (widget is UISprite sprite && sprite.fillAmount < 1f)
+					what += " fill " + sprite.fillAmount.ToString("0.00", CultureInfo.InvariantCulture);
+				output.WriteLine($"{widget.name} {what} at {p.x:0}, {p.y:0}");
 			}
 		}
+
+		static string Hex(float channel) => ((int)Math.Round(channel * 255f, MidpointRounding.AwayFromZero)).ToString("X2");
 	}
 }
