@@ -60,13 +60,12 @@ public class Sound : MonoBehaviour
 	void Update () {
 		
 		
-		// The back key goes one build index down, so screen order must match build order. From
-		// scene 3 it loads scene 2, and from scene 0 it quits.
+		// The back key returns to scene 0 from any other scene and quits from scene 0, as in Service.
 		if(Input.GetKeyUp(KeyCode.Escape)){
 			if(Application.loadedLevel <= 0){
 				Application.Quit();
 			}else{
-				Application.LoadLevel(Application.loadedLevel-1);
+				Application.LoadLevel(0);
 			}
 		}
 	}
