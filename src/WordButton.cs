@@ -37,7 +37,7 @@ public class WordButton : MonoBehaviour {
 					Main.SoundSource.SendMessage("PlayButton");
 				}
 				GameObject.Find ("fog").GetComponent<UISprite> ().enabled=true;
-				GameObject.Find ("WordLabel").GetComponent<UILabel> ().text=gameObject.GetComponentInChildren<UILabel> ().text.ToUpper ();
+				GameObject.Find ("WordAbout/WordLabel").GetComponent<UILabel> ().text=gameObject.GetComponentInChildren<UILabel> ().text.ToUpper ();
 				GameObject.Find ("WordAboutLabel").GetComponent<UILabel> ().text=About;
 				TweenPosition tw=GameObject.Find("WordAbout").GetComponent<TweenPosition>();
 				// The tapped word and its category are stored in Game so the description panel can

@@ -100,7 +100,15 @@ namespace UnityEngine
 			if (activeInHierarchy && !Engine.Send(this, methodName, value)) Debug.Log("SendMessage " + methodName + " has no receiver!");
 		}
 
-		public static GameObject Find(string name) => Engine.objects.FirstOrDefault(g => !g.destroyed && g.name == name && g.activeInHierarchy);
+		/// <summary>A name with '/' is a path: "Parent/Child" finds a Child whose parent is named Parent.</summary>
+		public static GameObject Find(string name) => Engine.objects.FirstOrDefault(g => !g.destroyed && Named(g.transform, name) && g.activeInHierarchy);
+
+		static bool Named(Transform t, string path)
+		{
+			int slash = path.LastIndexOf('/');
+			if (slash < 0) return t.name == path;
+			return t.name == path.Substring(slash + 1) && t.parent != null && Named(t.parent, path.Substring(0, slash));
+		}
 	}
 
 	public class Component : Object
