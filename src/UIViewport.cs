@@ -57,6 +57,7 @@ public class UIViewport : MonoBehaviour
 		// size.
 		if (topLeft != null && bottomRight != null)
 		{
+			mCam.enabled = topLeft.gameObject.activeInHierarchy;
 			Vector3 a = sourceCamera.WorldToScreenPoint(topLeft.position);
 			Vector3 b = sourceCamera.WorldToScreenPoint(bottomRight.position);
 			// Screen y grows upward, so b.y is the bottom edge. E.g. a=(100,700), b=(500,300) on a
