@@ -25,7 +25,7 @@ public class HotKeys : MonoBehaviour
 						ScreeShot(960,640);
 						ScreeShot(1136,640);
 						ScreeShot(1024,748);
-						ScreeShot(768,1280);
+						ScreeShot(1280,768);
 				}
 			}
 			else
@@ -56,6 +56,7 @@ public class HotKeys : MonoBehaviour
 			RenderTexture.active = null;
 			Destroy(rt);
 			byte[] bytes = screenShot.EncodeToPNG();
+			Destroy(screenShot);
 			string filename = ScreenShotName(resWidth, resHeight);
 			File.WriteAllBytes(filename, bytes);
 			Debug.Log (string.Format("Took screenshot to: {0}", filename));

@@ -76,7 +76,7 @@ public class TileManager : Tile
 
     private void Combo()
     {
-        if (Game.combo > 10 && Game.finishTime < -0.1f)
+        if (Game.combo >= 10 && Game.finishTime < -0.1f)
         {
             Game.Smile.GetComponent<UISprite>().enabled = true;
             if (Game.combo >= 10 && Game.combo < 15)
@@ -500,7 +500,7 @@ public class TileManager : Tile
                     {
                         if (Game.Field[i, j] == null || Game.Field[i, j].GetComponent<Tile>().ToDestroy)
                         {
-                            if (Game.Field[i - 1, j] != null)
+                            if (Game.Field[i - 1, j] != null && !Game.Field[i - 1, j].GetComponent<Tile>().ToDestroy)
                             {
                                 addIndex++;
                             }
@@ -879,12 +879,13 @@ public class TileManager : Tile
                     {
                         DownColumn(maxFieldX, Game.CommonTile.FieldY, Game.TilesToDeleteColumn.Count);   
                     }
-                    if (Game.TilesCombinated.Count == 4)
+                    if (Game.TilesToDeleteRow.Count == 4)
                     {
                         Game.IncreaseLetterCost(Game.TilesToDeleteRow[0].TileIndex);
                     }
                     DownRow(Game.RemovedCross ? Game.RemovedColumnIndex : i);
                     Game.RemovedCross = false;
+                    break;
                 }
             }
         }
