@@ -78,17 +78,17 @@ public class Tile : MonoBehaviour
 	private void Start()
 	{
 		cam = Camera.main;
-		if ((bool)_Sprite)
+		if (_Sprite)
 		{
 			_Sprite.color = ((!IsActive) ? new Color(1f, 1f, 1f) : ((TileIndex <= 7) ? Game.MainGame.GetComponent<Game>().Colors[TileIndex] : Game.MainGame.GetComponent<Game>().Colors[8]));
 		}
-		if ((bool)_Label)
+		if (_Label)
 		{
 			_Label.enabled = TileIndex < 8;
 		}
 		try
 		{
-			if ((bool)_Label)
+			if (_Label)
 			{
 				_Label.text = ((TileIndex >= 8) ? string.Empty : Game.Word[TileIndex].ToString());
 			}
@@ -98,26 +98,26 @@ public class Tile : MonoBehaviour
 		}
 		if (TileIndex > 7)
 		{
-			if ((bool)_Label)
+			if (_Label)
 			{
-				_Label.color = new Color32(byte.MaxValue, 242, 130, byte.MaxValue);
+				_Label.color = new Color32(255, 242, 130, 255);
 			}
-			if ((bool)_Sprite)
+			if (_Sprite)
 			{
 				_Sprite.color = new Color(1f, 1f, 1f);
 			}
 		}
-		if ((bool)_Sprite && TileIndex < Game.MainGame.GetComponent<Game>().Colors.Length)
+		if (_Sprite && TileIndex < Game.MainGame.GetComponent<Game>().Colors.Length)
 		{
 			_Sprite.color = Game.MainGame.GetComponent<Game>().Colors[TileIndex];
 			_Sprite.enabled = true;
 		}
-		if ((bool)_SpriteBonus)
+		if (_SpriteBonus)
 		{
 			_SpriteBonus.enabled = TileIndex > 7;
 			_SpriteBonus.spriteName = GetSpriteName(TileIndex);
 		}
-		if ((bool)_Label)
+		if (_Label)
 		{
 			Value = _Label.text;
 		}
@@ -147,9 +147,9 @@ public class Tile : MonoBehaviour
 
 	private void reshuffleSmileFinished()
 	{
-		TweenScale component = Game.GetGamObject("ReshuffleSmile").GetComponent<TweenScale>();
-		component.PlayReverse();
-		GetComponent<Tile>().Finished("PosFinished", component.duration + component.delay);
+		TweenScale smileTween = Game.GetGamObject("ReshuffleSmile").GetComponent<TweenScale>();
+		smileTween.PlayReverse();
+		GetComponent<Tile>().Finished("PosFinished", smileTween.duration + smileTween.delay);
 	}
 
 	private void FixedUpdate()
@@ -158,28 +158,28 @@ public class Tile : MonoBehaviour
 		{
 			return;
 		}
-		bool flag = false;
+		bool queued = false;
 		foreach (GameObject item in Game.TileToDestroy)
 		{
-			if (!(item == null) && item.GetComponent<Tile>().ID == ID)
+			if (item != null && item.GetComponent<Tile>().ID == ID)
 			{
-				flag = true;
+				queued = true;
 				break;
 			}
 		}
-		if (!flag)
+		if (!queued)
 		{
-			Game.TileToDestroy.Add(base.gameObject);
-			bool flag2 = false;
+			Game.TileToDestroy.Add(gameObject);
+			bool onTop = false;
 			foreach (Tile wordLetter in Game.WordLetters)
 			{
 				if (wordLetter.TileIndex == GetComponent<Tile>().TileIndex)
 				{
-					flag2 = wordLetter.Score <= 0;
+					onTop = wordLetter.Score <= 0;
 					break;
 				}
 			}
-			OnTweenDestroy(base.gameObject, AnimTime, 0f, flag2);
+			OnTweenDestroy(gameObject, AnimTime, 0f, onTop);
 		}
 	}
 
@@ -189,13 +189,13 @@ public class Tile : MonoBehaviour
 		{
 			return;
 		}
-		UILabel[] componentsInChildren = GetComponentsInChildren<UILabel>();
+		UILabel[] labels = GetComponentsInChildren<UILabel>();
 		if (ScoreGoal == 0)
 		{
 			if (TileIndex > 7)
 			{
 				GetComponent<UISprite>().color = new Color(1f, 1f, 1f);
-				GetComponentInChildren<UILabel>().color = new Color32(byte.MaxValue, 242, 130, byte.MaxValue);
+				GetComponentInChildren<UILabel>().color = new Color32(255, 242, 130, 255);
 			}
 			else
 			{
@@ -204,58 +204,56 @@ public class Tile : MonoBehaviour
 				GetComponentInChildren<UILabel>().color = Color.white;
 			}
 		}
-		UILabel[] array = componentsInChildren;
-		foreach (UILabel uILabel in array)
+		foreach (UILabel label in labels)
 		{
-			if (uILabel.name == "Label")
+			if (label.name == "Label")
 			{
 				if (TileIndex < 8)
 				{
-					uILabel.text = Game.Word[TileIndex].ToString();
-					uILabel.enabled = true;
+					label.text = Game.Word[TileIndex].ToString();
+					label.enabled = true;
 				}
 				else
 				{
-					uILabel.enabled = false;
+					label.enabled = false;
 				}
-				Value = uILabel.text;
+				Value = label.text;
 			}
-			else if (uILabel.name == "LabelCost")
+			else if (label.name == "LabelCost")
 			{
-				uILabel.enabled = Cost > 0;
-				uILabel.text = (Cost + 1).ToString();
+				label.enabled = Cost > 0;
+				label.text = (Cost + 1).ToString();
 			}
 			else
 			{
 				if (Score <= 5)
 				{
-					uILabel.transform.localScale = new Vector3(1f, 1f);
+					label.transform.localScale = new Vector3(1f, 1f);
 				}
-				uILabel.text = Score.ToString();
+				label.text = Score.ToString();
 				if (Score == 0)
 				{
-					uILabel.enabled = false;
+					label.enabled = false;
 				}
 			}
 		}
-		UISprite[] componentsInChildren2 = GetComponentsInChildren<UISprite>();
-		foreach (UISprite uISprite in componentsInChildren2)
+		foreach (UISprite sprite in GetComponentsInChildren<UISprite>())
 		{
-			if (uISprite.name == "Sprite")
+			if (sprite.name == "Sprite")
 			{
-				uISprite.color = Game.MainGame.GetComponent<Game>().Colors[TileIndex];
-				uISprite.enabled = true;
-				uISprite.fillAmount = (float)(ScoreGoal - Score) / (float)ScoreGoal;
+				sprite.color = Game.MainGame.GetComponent<Game>().Colors[TileIndex];
+				sprite.enabled = true;
+				sprite.fillAmount = (float)(ScoreGoal - Score) / (float)ScoreGoal;
 			}
-			else if (uISprite.name == "SpriteCost")
+			else if (sprite.name == "SpriteCost")
 			{
-				uISprite.enabled = Cost > 0;
-				uISprite.GetComponent<TweenScale>().enabled = true;
+				sprite.enabled = Cost > 0;
+				sprite.GetComponent<TweenScale>().enabled = true;
 			}
-			if (uISprite.name == "SpriteBonus")
+			if (sprite.name == "SpriteBonus")
 			{
-				uISprite.enabled = TileIndex > 7;
-				uISprite.spriteName = GetSpriteName(TileIndex);
+				sprite.enabled = TileIndex > 7;
+				sprite.spriteName = GetSpriteName(TileIndex);
 			}
 		}
 	}
@@ -330,16 +328,16 @@ public class Tile : MonoBehaviour
 				Game.BonusActivate(Game.BonusActivatedName, false);
 				return;
 			}
-			GameObject gamObject = Game.GetGamObject("TipTop");
-			GameObject gamObject2 = Game.GetGamObject("TipBottom");
-			if (TileIndex > 7 && !gamObject.GetComponent<UILabel>().enabled && !gamObject2.GetComponent<UILabel>().enabled)
+			GameObject tipTop = Game.GetGamObject("TipTop");
+			GameObject tipBottom = Game.GetGamObject("TipBottom");
+			if (TileIndex > 7 && !tipTop.GetComponent<UILabel>().enabled && !tipBottom.GetComponent<UILabel>().enabled)
 			{
-				gamObject.GetComponent<UILabel>().text = Game.GetTileBonusDescr(TileIndex);
-				gamObject.GetComponent<UILabel>().enabled = true;
+				tipTop.GetComponent<UILabel>().text = Game.GetTileBonusDescr(TileIndex);
+				tipTop.GetComponent<UILabel>().enabled = true;
 				Game.MainGame.GetComponent<Game>().InvokeTip1();
 				if (TileIndex != 10)
 				{
-					gamObject2.GetComponent<UILabel>().enabled = true;
+					tipBottom.GetComponent<UILabel>().enabled = true;
 					Game.MainGame.GetComponent<Game>().InvokeTip2();
 				}
 			}
@@ -353,17 +351,14 @@ public class Tile : MonoBehaviour
 			{
 				if (startPosition.x - endPosition.x > 0f)
 				{
-					GameObject[,] field = Game.Field;
-					int length = field.GetLength(0);
-					int length2 = field.GetLength(1);
-					for (int k = 0; k < length; k++)
+					for (int i = 0; i < Game.Field.GetLength(0); i++)
 					{
-						for (int l = 0; l < length2; l++)
+						for (int j = 0; j < Game.Field.GetLength(1); j++)
 						{
-							GameObject gameObject = field[k, l];
-							if (gameObject.GetComponent<Tile>().FieldX == FieldX && gameObject.GetComponent<Tile>().FieldY - FieldY == -1)
+							GameObject tile = Game.Field[i, j];
+							if (tile.GetComponent<Tile>().FieldX == FieldX && tile.GetComponent<Tile>().FieldY - FieldY == -1)
 							{
-								endTile = gameObject;
+								endTile = tile;
 								HorizontalMove = true;
 								break;
 							}
@@ -372,17 +367,14 @@ public class Tile : MonoBehaviour
 				}
 				else if (startPosition.x - endPosition.x < 0f)
 				{
-					GameObject[,] field2 = Game.Field;
-					int length3 = field2.GetLength(0);
-					int length4 = field2.GetLength(1);
-					for (int m = 0; m < length3; m++)
+					for (int i = 0; i < Game.Field.GetLength(0); i++)
 					{
-						for (int n = 0; n < length4; n++)
+						for (int j = 0; j < Game.Field.GetLength(1); j++)
 						{
-							GameObject gameObject2 = field2[m, n];
-							if (gameObject2.GetComponent<Tile>().FieldX == FieldX && gameObject2.GetComponent<Tile>().FieldY - FieldY == 1)
+							GameObject tile = Game.Field[i, j];
+							if (tile.GetComponent<Tile>().FieldX == FieldX && tile.GetComponent<Tile>().FieldY - FieldY == 1)
 							{
-								endTile = gameObject2;
+								endTile = tile;
 								HorizontalMove = true;
 								break;
 							}
@@ -396,17 +388,14 @@ public class Tile : MonoBehaviour
 			}
 			else if (startPosition.y - endPosition.y > 0f)
 			{
-				GameObject[,] field3 = Game.Field;
-				int length5 = field3.GetLength(0);
-				int length6 = field3.GetLength(1);
-				for (int num = 0; num < length5; num++)
+				for (int i = 0; i < Game.Field.GetLength(0); i++)
 				{
-					for (int num2 = 0; num2 < length6; num2++)
+					for (int j = 0; j < Game.Field.GetLength(1); j++)
 					{
-						GameObject gameObject3 = field3[num, num2];
-						if (gameObject3.GetComponent<Tile>().FieldY == FieldY && gameObject3.GetComponent<Tile>().FieldX - FieldX == 1)
+						GameObject tile = Game.Field[i, j];
+						if (tile.GetComponent<Tile>().FieldY == FieldY && tile.GetComponent<Tile>().FieldX - FieldX == 1)
 						{
-							endTile = gameObject3;
+							endTile = tile;
 							HorizontalMove = false;
 							break;
 						}
@@ -415,17 +404,14 @@ public class Tile : MonoBehaviour
 			}
 			else if (startPosition.y - endPosition.y < 0f)
 			{
-				GameObject[,] field4 = Game.Field;
-				int length7 = field4.GetLength(0);
-				int length8 = field4.GetLength(1);
-				for (int num3 = 0; num3 < length7; num3++)
+				for (int i = 0; i < Game.Field.GetLength(0); i++)
 				{
-					for (int num4 = 0; num4 < length8; num4++)
+					for (int j = 0; j < Game.Field.GetLength(1); j++)
 					{
-						GameObject gameObject4 = field4[num3, num4];
-						if (gameObject4.GetComponent<Tile>().FieldY == FieldY && gameObject4.GetComponent<Tile>().FieldX - FieldX == -1)
+						GameObject tile = Game.Field[i, j];
+						if (tile.GetComponent<Tile>().FieldY == FieldY && tile.GetComponent<Tile>().FieldX - FieldX == -1)
 						{
-							endTile = gameObject4;
+							endTile = tile;
 							HorizontalMove = false;
 							break;
 						}
@@ -442,14 +428,14 @@ public class Tile : MonoBehaviour
 			}
 			if (HorizontalMove)
 			{
-				Vector3 vector = Game.FieldPositions[GetComponent<Tile>().FieldX, GetComponent<Tile>().FieldY];
-				Vector3 vector2 = Game.FieldPositions[endTile.GetComponent<Tile>().FieldX, endTile.GetComponent<Tile>().FieldY];
-				Swap(base.gameObject.GetComponent<Tile>(), endTile.GetComponent<Tile>());
+				Vector3 tilePosition = Game.FieldPositions[GetComponent<Tile>().FieldX, GetComponent<Tile>().FieldY];
+				Vector3 endTilePosition = Game.FieldPositions[endTile.GetComponent<Tile>().FieldX, endTile.GetComponent<Tile>().FieldY];
+				Swap(gameObject.GetComponent<Tile>(), endTile.GetComponent<Tile>());
 				if (Game.CheckRow(FieldX).Count == 0 && Game.CheckColumn(FieldY).Count == 0 && Game.CheckColumn(tempY).Count == 0)
 				{
-					Swap(base.gameObject.GetComponent<Tile>(), endTile.GetComponent<Tile>());
-					OnTween(base.gameObject, vector, vector2, AnimTime, 0f, true, false);
-					OnTween(endTile, vector2, vector, AnimTime, 0f, true, false);
+					Swap(gameObject.GetComponent<Tile>(), endTile.GetComponent<Tile>());
+					OnTween(gameObject, tilePosition, endTilePosition, AnimTime, 0f, true, false);
+					OnTween(endTile, endTilePosition, tilePosition, AnimTime, 0f, true, false);
 					return;
 				}
 				if (Game.FieldSize != 5)
@@ -461,11 +447,11 @@ public class Tile : MonoBehaviour
 					}
 					if (Game.StepsLeft <= 5)
 					{
-						Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(218, 0, 0, byte.MaxValue);
+						Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(218, 0, 0, 255);
 					}
 					else
 					{
-						Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(87, 163, 3, byte.MaxValue);
+						Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(87, 163, 3, 255);
 					}
 					Game.GetGamObject("StepsLeftLabel").GetComponent<UILabel>().text = Game.StepsLeft.ToString();
 				}
@@ -475,22 +461,22 @@ public class Tile : MonoBehaviour
 				Game.y1 = FieldY;
 				Game.x2 = -1;
 				Game.y2 = endTile.GetComponent<Tile>().FieldY;
-				OnTween(base.gameObject, vector, vector2, AnimTime, 0f, false, false);
-				OnTween(endTile, vector2, vector, AnimTime, 0f, false, false);
+				OnTween(gameObject, tilePosition, endTilePosition, AnimTime, 0f, false, false);
+				OnTween(endTile, endTilePosition, tilePosition, AnimTime, 0f, false, false);
 				return;
 			}
 			if (!HorizontalMove)
 			{
-				Vector3 vector3 = Game.FieldPositions[GetComponent<Tile>().FieldX, GetComponent<Tile>().FieldY];
-				Vector3 vector4 = Game.FieldPositions[endTile.GetComponent<Tile>().FieldX, endTile.GetComponent<Tile>().FieldY];
-				Swap(base.gameObject.GetComponent<Tile>(), endTile.GetComponent<Tile>());
+				Vector3 tilePosition = Game.FieldPositions[GetComponent<Tile>().FieldX, GetComponent<Tile>().FieldY];
+				Vector3 endTilePosition = Game.FieldPositions[endTile.GetComponent<Tile>().FieldX, endTile.GetComponent<Tile>().FieldY];
+				Swap(gameObject.GetComponent<Tile>(), endTile.GetComponent<Tile>());
 				startTileX = FieldX;
 				startTileY = FieldY;
 				if (Game.CheckColumn(FieldY).Count == 0 && Game.CheckRow(FieldX).Count == 0 && Game.CheckRow(tempX).Count == 0)
 				{
-					Swap(base.gameObject.GetComponent<Tile>(), endTile.GetComponent<Tile>());
-					OnTween(base.gameObject, vector3, vector4, AnimTime, 0f, true, false);
-					OnTween(endTile, vector4, vector3, AnimTime, 0f, true, false);
+					Swap(gameObject.GetComponent<Tile>(), endTile.GetComponent<Tile>());
+					OnTween(gameObject, tilePosition, endTilePosition, AnimTime, 0f, true, false);
+					OnTween(endTile, endTilePosition, tilePosition, AnimTime, 0f, true, false);
 					return;
 				}
 				if (Game.FieldSize != 5)
@@ -502,11 +488,11 @@ public class Tile : MonoBehaviour
 					}
 					if (Game.StepsLeft <= 5)
 					{
-						Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(218, 0, 0, byte.MaxValue);
+						Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(218, 0, 0, 255);
 					}
 					else
 					{
-						Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(87, 163, 3, byte.MaxValue);
+						Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(87, 163, 3, 255);
 					}
 					Game.GetGamObject("StepsLeftLabel").GetComponent<UILabel>().text = Game.StepsLeft.ToString();
 				}
@@ -516,8 +502,8 @@ public class Tile : MonoBehaviour
 				Game.x2 = ((FieldX > endTile.GetComponent<Tile>().FieldX) ? FieldX : endTile.GetComponent<Tile>().FieldX);
 				Game.y1 = -1;
 				Game.y2 = -1;
-				OnTween(base.gameObject, vector3, vector4, AnimTime, 0f, false, false);
-				OnTween(endTile, vector4, vector3, AnimTime, 0f, false, false);
+				OnTween(gameObject, tilePosition, endTilePosition, AnimTime, 0f, false, false);
+				OnTween(endTile, endTilePosition, tilePosition, AnimTime, 0f, false, false);
 			}
 		}
 	}
@@ -530,9 +516,9 @@ public class Tile : MonoBehaviour
 		t1.FieldY = t2.FieldY;
 		t2.FieldX = t1.tempX;
 		t2.FieldY = t1.tempY;
-		GameObject gameObject = Game.Field[t1.FieldX, t1.FieldY];
+		GameObject swapped = Game.Field[t1.FieldX, t1.FieldY];
 		Game.Field[t1.FieldX, t1.FieldY] = Game.Field[t2.FieldX, t2.FieldY];
-		Game.Field[t2.FieldX, t2.FieldY] = gameObject;
+		Game.Field[t2.FieldX, t2.FieldY] = swapped;
 	}
 
 	public void OnTween(GameObject tile, Vector3 from, Vector3 to, float time, float delay, bool wrongMove, bool curve)
@@ -543,13 +529,13 @@ public class Tile : MonoBehaviour
 		}
 		Game.noStepsDelay = 2f;
 		Game.tipDelay = 3f;
-		if ((bool)tile.GetComponent<TweenPosition>())
+		if (tile.GetComponent<TweenPosition>())
 		{
-			UnityEngine.Object.Destroy(tile.GetComponent<TweenPosition>());
+			Destroy(tile.GetComponent<TweenPosition>());
 		}
-		if ((bool)tile.GetComponent<TweenScale>())
+		if (tile.GetComponent<TweenScale>())
 		{
-			UnityEngine.Object.Destroy(tile.GetComponent<TweenScale>());
+			Destroy(tile.GetComponent<TweenScale>());
 		}
 		TweenPosition tweenPosition = tile.AddComponent<TweenPosition>();
 		tweenPosition.from = from;
@@ -565,7 +551,7 @@ public class Tile : MonoBehaviour
 			tweenPosition.delay = delay;
 			tweenPosition.animationCurve = ((!curve) ? GameObject.Find("Game").GetComponent<Game>().Anim2 : GameObject.Find("Game").GetComponent<Game>().Anim);
 		}
-		if ((bool)tile.GetComponent<Tile>())
+		if (tile.GetComponent<Tile>())
 		{
 			tile.GetComponent<Tile>().Finished("PosFinished", tweenPosition.delay + tweenPosition.duration);
 			return;
@@ -576,13 +562,13 @@ public class Tile : MonoBehaviour
 
 	public void OnTweenDestroy(GameObject tile, float time, float delay, bool justScale)
 	{
-		if ((bool)tile.GetComponent<TweenPosition>())
+		if (tile.GetComponent<TweenPosition>())
 		{
-			UnityEngine.Object.Destroy(tile.GetComponent<TweenPosition>());
+			Destroy(tile.GetComponent<TweenPosition>());
 		}
-		if ((bool)tile.GetComponent<TweenScale>())
+		if (tile.GetComponent<TweenScale>())
 		{
-			UnityEngine.Object.Destroy(tile.GetComponent<TweenScale>());
+			Destroy(tile.GetComponent<TweenScale>());
 		}
 		Game.noStepsDelay = 2f;
 		Game.tipDelay = 3f;
@@ -599,11 +585,10 @@ public class Tile : MonoBehaviour
 			tile.transform.parent = ((tile.GetComponent<Tile>().TileIndex == 8) ? Game.GetGamObject("StepsPanel").transform : Game.GetGamObject("CoinTop").transform);
 			tweenPosition.from = tile.transform.localPosition;
 			tile.GetComponent<UISprite>().ParentHasChanged();
-			UISprite[] componentsInChildren = tile.GetComponentsInChildren<UISprite>();
-			foreach (UISprite uISprite in componentsInChildren)
+			foreach (UISprite sprite in tile.GetComponentsInChildren<UISprite>())
 			{
-				uISprite.GetComponent<UIWidget>().depth = 0;
-				uISprite.ParentHasChanged();
+				sprite.GetComponent<UIWidget>().depth = 0;
+				sprite.ParentHasChanged();
 			}
 			tweenPosition.to = ((tile.GetComponent<Tile>().TileIndex == 8) ? Game.GetGamObject("StepsLeft").transform.localPosition : Game.GetGamObject("LabelCoin").transform.localPosition);
 			tweenPosition.duration = ((tile.GetComponent<Tile>().TileIndex != 8) ? (time * 3f) : (time * 2f));
@@ -613,60 +598,60 @@ public class Tile : MonoBehaviour
 		}
 		else if (tile.GetComponent<Tile>().TileIndex >= 10)
 		{
-			TweenScale tweenScale2 = tile.AddComponent<TweenScale>();
-			tweenScale2.from = tile.transform.localScale;
-			tweenScale2.to = new Vector3(0f, 0f, 0f);
-			tweenScale2.duration = time;
-			tweenScale2.delay = delay;
-			tweenScale2.animationCurve = Anim;
-			tile.GetComponent<Tile>().Finished("OnScaleFinished", tweenScale2.delay + tweenScale2.duration);
+			TweenScale tweenScale = tile.AddComponent<TweenScale>();
+			tweenScale.from = tile.transform.localScale;
+			tweenScale.to = new Vector3(0f, 0f, 0f);
+			tweenScale.duration = time;
+			tweenScale.delay = delay;
+			tweenScale.animationCurve = Anim;
+			tile.GetComponent<Tile>().Finished("OnScaleFinished", tweenScale.delay + tweenScale.duration);
 		}
 		else if (justScale)
 		{
-			TweenScale tweenScale3 = tile.AddComponent<TweenScale>();
-			tweenScale3.from = tile.transform.localScale;
-			tweenScale3.to = new Vector3(0.8f, 0.8f, 0f);
-			tweenScale3.duration = time;
-			tweenScale3.delay = delay;
-			tweenScale3.animationCurve = Anim;
-			TweenPosition tweenPosition2 = tile.AddComponent<TweenPosition>();
+			TweenScale tweenScale = tile.AddComponent<TweenScale>();
+			tweenScale.from = tile.transform.localScale;
+			tweenScale.to = new Vector3(0.8f, 0.8f, 0f);
+			tweenScale.duration = time;
+			tweenScale.delay = delay;
+			tweenScale.animationCurve = Anim;
+			TweenPosition tweenPosition = tile.AddComponent<TweenPosition>();
 			tile.transform.parent = Game.GetGamObject("BonusStepsPanel").transform;
-			tweenPosition2.from = tile.transform.localPosition;
+			tweenPosition.from = tile.transform.localPosition;
 			tile.GetComponent<UISprite>().ParentHasChanged();
 			tile.GetComponentInChildren<UILabel>().ParentHasChanged();
-			tweenPosition2.to = Game.GetGamObject("BonusStepsButton").transform.localPosition;
-			tweenPosition2.duration = time * 3f;
-			tweenPosition2.animationCurve = Anim;
-			tweenPosition2.delay = delay;
-			tile.GetComponent<Tile>().Finished("OnScaleFinished", tweenPosition2.delay + tweenPosition2.duration);
+			tweenPosition.to = Game.GetGamObject("BonusStepsButton").transform.localPosition;
+			tweenPosition.duration = time * 3f;
+			tweenPosition.animationCurve = Anim;
+			tweenPosition.delay = delay;
+			tile.GetComponent<Tile>().Finished("OnScaleFinished", tweenPosition.delay + tweenPosition.duration);
 		}
 		else
 		{
-			TweenScale tweenScale4 = tile.AddComponent<TweenScale>();
-			tweenScale4.from = tile.transform.localScale;
-			tweenScale4.to = new Vector3(0.7f, 0.7f, 0f);
-			tweenScale4.duration = time;
-			tweenScale4.delay = delay;
-			tweenScale4.animationCurve = Anim;
-			TweenPosition tweenPosition3 = tile.AddComponent<TweenPosition>();
+			TweenScale tweenScale = tile.AddComponent<TweenScale>();
+			tweenScale.from = tile.transform.localScale;
+			tweenScale.to = new Vector3(0.7f, 0.7f, 0f);
+			tweenScale.duration = time;
+			tweenScale.delay = delay;
+			tweenScale.animationCurve = Anim;
+			TweenPosition tweenPosition = tile.AddComponent<TweenPosition>();
 			tile.transform.parent = Game.GetGamObject("WordPanel").transform;
 			tile.GetComponent<UIWidget>().depth = 1;
 			tile.GetComponentInChildren<UILabel>().GetComponent<UIWidget>().depth = 2;
-			tweenPosition3.from = tile.transform.localPosition;
+			tweenPosition.from = tile.transform.localPosition;
 			tile.GetComponent<UISprite>().ParentHasChanged();
 			tile.GetComponentInChildren<UILabel>().ParentHasChanged();
 			foreach (Tile wordLetter in Game.WordLetters)
 			{
 				if (wordLetter.TileIndex == tile.GetComponent<Tile>().TileIndex)
 				{
-					tweenPosition3.to = wordLetter.gameObject.transform.localPosition;
+					tweenPosition.to = wordLetter.gameObject.transform.localPosition;
 					break;
 				}
 			}
-			tweenPosition3.duration = time * 3f;
-			tweenPosition3.animationCurve = Anim;
-			tweenPosition3.delay = delay;
-			tile.GetComponent<Tile>().Finished("OnScaleFinished", tweenPosition3.delay + tweenPosition3.duration);
+			tweenPosition.duration = time * 3f;
+			tweenPosition.animationCurve = Anim;
+			tweenPosition.delay = delay;
+			tile.GetComponent<Tile>().Finished("OnScaleFinished", tweenPosition.delay + tweenPosition.duration);
 		}
 	}
 
@@ -688,7 +673,7 @@ public class Tile : MonoBehaviour
 	{
 		for (int i = 0; i < Game.TileToDestroy.Count; i++)
 		{
-			if (base.gameObject == Game.TileToDestroy[i])
+			if (gameObject == Game.TileToDestroy[i])
 			{
 				Game.TileToDestroy.RemoveAt(i);
 				break;
@@ -709,11 +694,11 @@ public class Tile : MonoBehaviour
 			Game.GetGamObject("TimeLeftProgress").GetComponent<UISprite>().fillAmount = 1f - (float)Game.StepsLeft / (float)Game.StepsLeftStart;
 			if (Game.StepsLeft <= 5)
 			{
-				Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(218, 0, 0, byte.MaxValue);
+				Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(218, 0, 0, 255);
 			}
 			else
 			{
-				Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(87, 163, 3, byte.MaxValue);
+				Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(87, 163, 3, 255);
 			}
 		}
 		if (TileIndex == 9 && Game.GetGamObject("LabelCoin") != null)
@@ -755,13 +740,13 @@ public class Tile : MonoBehaviour
 		}
 		else if (TileIndex == 16)
 		{
-			int num = 0;
+			int maxScore = 0;
 			int tileIndex = 0;
 			foreach (Tile wordLetter in Game.WordLetters)
 			{
-				if (wordLetter.Score > num)
+				if (wordLetter.Score > maxScore)
 				{
-					num = wordLetter.Score;
+					maxScore = wordLetter.Score;
 					tileIndex = wordLetter.TileIndex;
 				}
 			}
@@ -790,34 +775,33 @@ public class Tile : MonoBehaviour
 			Game.bonusRemoveDiagonalFlag++;
 			Game.bonusRemoveDiagonalFlag += Cost;
 		}
-		foreach (Tile wordLetter2 in Game.WordLetters)
+		foreach (Tile wordLetter in Game.WordLetters)
 		{
-			if (wordLetter2.TileIndex != GetComponent<Tile>().TileIndex)
+			if (wordLetter.TileIndex != GetComponent<Tile>().TileIndex)
 			{
 				continue;
 			}
-			wordLetter2.IsActive = true;
-			wordLetter2.Score--;
-			wordLetter2.Score -= Cost;
-			UILabel[] componentsInChildren = wordLetter2.gameObject.GetComponentsInChildren<UILabel>();
-			foreach (UILabel uILabel in componentsInChildren)
+			wordLetter.IsActive = true;
+			wordLetter.Score--;
+			wordLetter.Score -= Cost;
+			foreach (UILabel label in wordLetter.gameObject.GetComponentsInChildren<UILabel>())
 			{
-				if (uILabel.name == "LabelScore")
+				if (label.name == "LabelScore")
 				{
-					if (wordLetter2.Score > 5)
+					if (wordLetter.Score > 5)
 					{
-						uILabel.transform.localScale = new Vector3(1f, 1f);
-						uILabel.GetComponent<TweenScale>().ResetToBeginning();
-						uILabel.GetComponent<TweenScale>().PlayForward();
+						label.transform.localScale = new Vector3(1f, 1f);
+						label.GetComponent<TweenScale>().ResetToBeginning();
+						label.GetComponent<TweenScale>().PlayForward();
 					}
 					else
 					{
-						uILabel.GetComponent<TweenScale>().enabled = false;
-						uILabel.transform.localScale = new Vector3(1f, 1f);
+						label.GetComponent<TweenScale>().enabled = false;
+						label.transform.localScale = new Vector3(1f, 1f);
 					}
 				}
 			}
-			if (wordLetter2.Score <= 0)
+			if (wordLetter.Score <= 0)
 			{
 				try
 				{
@@ -830,11 +814,11 @@ public class Tile : MonoBehaviour
 					}
 					if (Game.StepsLeft <= 5)
 					{
-						Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(218, 0, 0, byte.MaxValue);
+						Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(218, 0, 0, 255);
 					}
 					else
 					{
-						Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(87, 163, 3, byte.MaxValue);
+						Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(87, 163, 3, 255);
 					}
 					Game.GetGamObject("StepsLeftLabel").GetComponent<UILabel>().text = Game.StepsLeft.ToString();
 				}
@@ -842,20 +826,20 @@ public class Tile : MonoBehaviour
 				{
 				}
 			}
-			if (wordLetter2.Score < 0)
+			if (wordLetter.Score < 0)
 			{
-				wordLetter2.Score = 0;
+				wordLetter.Score = 0;
 			}
-			wordLetter2.UpdateTile();
+			wordLetter.UpdateTile();
 			break;
 		}
-		if ((bool)GetComponent<TweenPosition>())
+		if (GetComponent<TweenPosition>())
 		{
-			UnityEngine.Object.Destroy(GetComponent<TweenPosition>());
+			Destroy(GetComponent<TweenPosition>());
 		}
-		if ((bool)GetComponent<TweenScale>())
+		if (GetComponent<TweenScale>())
 		{
-			UnityEngine.Object.Destroy(GetComponent<TweenScale>());
+			Destroy(GetComponent<TweenScale>());
 		}
 		ToDestroy = false;
 		FieldX = 0;
@@ -866,9 +850,9 @@ public class Tile : MonoBehaviour
 		Cost = 0;
 		wrongPosTimer = 0.5f;
 		destroyTimer = 1.2f;
-		Game.UsedTiles.Add(base.gameObject);
+		Game.UsedTiles.Add(gameObject);
 		TileManager.check = true;
-		base.gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	private void ChechToDestroy()
@@ -880,11 +864,11 @@ public class Tile : MonoBehaviour
 		Game.CheckAchievement("TotalLetters", "TotalLetters3000", 3000, "ACHIEVEMENT_ID_TOTAL_LETTERS_3000");
 		foreach (GameObject item in Game.TileToDestroy)
 		{
-			for (int num = 0; num < Game.TileToDestroy.Count; num++)
+			for (int i = 0; i < Game.TileToDestroy.Count; i++)
 			{
-				if (item == Game.TileToDestroy[num])
+				if (item == Game.TileToDestroy[i])
 				{
-					Game.TileToDestroy.RemoveAt(num);
+					Game.TileToDestroy.RemoveAt(i);
 					break;
 				}
 			}
@@ -895,13 +879,13 @@ public class Tile : MonoBehaviour
 
 	public void Arrow(Transform trans, Vector3 position, Vector3 scale, Vector3 rotate, float destroyTime, float x, float y)
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Game.ArrowPrefab, new Vector3(0f, 0f), Quaternion.identity);
-		gameObject.transform.parent = trans;
-		gameObject.transform.Rotate(rotate);
-		gameObject.transform.localScale = scale;
-		gameObject.transform.position = position;
-		OnTween(gameObject, gameObject.transform.localPosition, new Vector3(gameObject.transform.localPosition.x + x, gameObject.transform.localPosition.y + y), destroyTime, 0f, false, false);
-		UnityEngine.Object.Destroy(gameObject, destroyTime + 0.05f);
+		GameObject arrow = (GameObject)Instantiate(Game.ArrowPrefab, new Vector3(0f, 0f), Quaternion.identity);
+		arrow.transform.parent = trans;
+		arrow.transform.Rotate(rotate);
+		arrow.transform.localScale = scale;
+		arrow.transform.position = position;
+		OnTween(arrow, arrow.transform.localPosition, new Vector3(arrow.transform.localPosition.x + x, arrow.transform.localPosition.y + y), destroyTime, 0f, false, false);
+		Destroy(arrow, destroyTime + 0.05f);
 	}
 
 	public string GetSpriteName(int index)
