@@ -159,7 +159,7 @@ public class Game : MonoBehaviour {
 	public static int param = 0;
 	public static float timer1;
 	public static float timer2;
-	public static bool f1, f2;
+	public static bool RemovedDiagonal, RemovedBothDiagonals;
 
 	public static bool stepsCounterDone = false;
 	public Color redForScore;

@@ -169,21 +169,21 @@ public class TileManager : Tile
             }
             else if (Game.bonusRemoveDiagonalRightFlag > 0 && Game.finishTime < 0)
             {
-                Game.f1 = true;
+                Game.RemovedDiagonal = true;
                 Game.RemoveDiagonalRight(Game.FieldSize - 1, 0);
                 DownAllColumns();
                 Game.bonusRemoveDiagonalRightFlag--;
             }
             else if (Game.bonusRemoveDiagonalLeftFlag > 0 && Game.finishTime < 0)
             {
-                Game.f1 = true;
+                Game.RemovedDiagonal = true;
                 Game.RemoveDiagonalLeft(Game.FieldSize - 1, Game.FieldSize - 1);
                 DownAllColumns();
                 Game.bonusRemoveDiagonalLeftFlag--;
             }
             else if (Game.bonusRemoveDiagonalFlag > 0 && Game.finishTime < 0)
             {
-                Game.f2 = true;
+                Game.RemovedBothDiagonals = true;
                 Game.RemoveDiagonal(Game.FieldSize - 1, Game.FieldSize - 1, Game.FieldSize - 1, 0);
                 DownAllColumns();
                 Game.bonusRemoveDiagonalFlag--;
@@ -395,14 +395,14 @@ public class TileManager : Tile
                 Game.offset = Game.GetCofEven(Game.FieldSize) * (Game.step / 2);
             }
             GameObject t = GetTile();
-            Tile ttt = t.GetComponent<Tile>();
+            Tile tile = t.GetComponent<Tile>();
             t.transform.localPosition = new Vector3(columnNumber * Game.step - Game.offset, i * Game.step * -1 + Game.offset + Game.step * height, 0);
             t.transform.localScale = new Vector3(1, 1, 1);
-            ttt.TileIndex = !Game.GameOver() && UnityEngine.Random.Range(0, Game.MainGame.GetComponent<Game>().GetBonusRandomRate()) == 0 && Game.FieldSize != 0 ? Game.BonusTiles[UnityEngine.Random.Range(0, Game.BonusTiles.Count)] : UnityEngine.Random.Range(0, Game.Word.Length);
-            ttt.FieldX = i;
-            ttt.FieldY = columnNumber;
-            ttt.UpdateTile();
-            OnTween(t, t.transform.localPosition, Game.FieldPositions[ttt.FieldX, ttt.FieldY], Tile.AnimTime * 2, Game.BlewUp || Game.RemovedCross || Game.RemovedRow || Game.RemovedColumn ? 0.4f : 0.4f, false, true);
+            tile.TileIndex = !Game.GameOver() && UnityEngine.Random.Range(0, Game.MainGame.GetComponent<Game>().GetBonusRandomRate()) == 0 && Game.FieldSize != 0 ? Game.BonusTiles[UnityEngine.Random.Range(0, Game.BonusTiles.Count)] : UnityEngine.Random.Range(0, Game.Word.Length);
+            tile.FieldX = i;
+            tile.FieldY = columnNumber;
+            tile.UpdateTile();
+            OnTween(t, t.transform.localPosition, Game.FieldPositions[tile.FieldX, tile.FieldY], Tile.AnimTime * 2, Game.BlewUp || Game.RemovedCross || Game.RemovedRow || Game.RemovedColumn ? 0.4f : 0.4f, false, true);
             Game.Field[i, columnNumber] = t;
         }
     }
@@ -478,16 +478,16 @@ public class TileManager : Tile
                         {
                             Game.offset = Game.GetCofEven(Game.FieldSize) * (Game.step / 2);
                         }
-                        GameObject ttt = GetTile();
-                        ttt.transform.localPosition = new Vector3(j * Game.step - Game.offset, k * Game.step * -1 + Game.offset + Game.step * freeCount, 0.2f);
-                        ttt.transform.localScale = new Vector3(1, 1, 1);
-                        Tile t = ttt.GetComponent<Tile>();
+                        GameObject newTile = GetTile();
+                        newTile.transform.localPosition = new Vector3(j * Game.step - Game.offset, k * Game.step * -1 + Game.offset + Game.step * freeCount, 0.2f);
+                        newTile.transform.localScale = new Vector3(1, 1, 1);
+                        Tile t = newTile.GetComponent<Tile>();
                         t.TileIndex = !Game.GameOver() && UnityEngine.Random.Range(0, Game.MainGame.GetComponent<Game>().GetBonusRandomRate()) == 0 && Game.FieldSize != 0 ? Game.BonusTiles[UnityEngine.Random.Range(0, Game.BonusTiles.Count)] : UnityEngine.Random.Range(0, Game.Word.Length);
                         t.FieldX = k;
                         t.FieldY = j;
                         t.UpdateTile();
-                        OnTween(ttt, new Vector3(j * Game.step - Game.offset, k * Game.step * -1 + Game.offset + Game.step * freeCount, 0), new Vector3(j * Game.step - Game.offset, k * Game.step * -1 + Game.offset, 0), Tile.AnimTime * 2, Tile.bonusTileActivated < 1 ? 0.1f : 0.6f, false, true);
-                        Game.Field[k, j] = ttt;
+                        OnTween(newTile, new Vector3(j * Game.step - Game.offset, k * Game.step * -1 + Game.offset + Game.step * freeCount, 0), new Vector3(j * Game.step - Game.offset, k * Game.step * -1 + Game.offset, 0), Tile.AnimTime * 2, Tile.bonusTileActivated < 1 ? 0.1f : 0.6f, false, true);
+                        Game.Field[k, j] = newTile;
                     }
                 }
                 else
@@ -544,16 +544,16 @@ public class TileManager : Tile
             t = (GameObject)Instantiate(Game.pref);
         }
         t.transform.parent = Game.FieldPanel.transform;
-        Tile tt = t.GetComponent<Tile>();
-        tt._Sprite.enabled = true;
-        tt._Sprite.depth = 2;
-        tt._Sprite.ParentHasChanged();
-        tt._Label.depth = 3;
-        tt._Label.ParentHasChanged();
-        tt._SpriteBonus.enabled = true;
-        tt._SpriteBonus.depth = 6;
-        tt._SpriteCost.enabled = false;
-        tt._SpriteCost.depth = 7;
+        Tile tile = t.GetComponent<Tile>();
+        tile._Sprite.enabled = true;
+        tile._Sprite.depth = 2;
+        tile._Sprite.ParentHasChanged();
+        tile._Label.depth = 3;
+        tile._Label.ParentHasChanged();
+        tile._SpriteBonus.enabled = true;
+        tile._SpriteBonus.depth = 6;
+        tile._SpriteCost.enabled = false;
+        tile._SpriteCost.depth = 7;
         return t;
     }
 
@@ -576,14 +576,14 @@ public class TileManager : Tile
                     GameObject t = GetTile();
                     t.transform.localPosition = new Vector3(Game.TilesDownRate[i] * Game.step - Game.offset, (j + 1) * Game.step * -1 + Game.offset + Game.step, 0);
                     t.transform.localScale = new Vector3(1, 1, 1);
-                    Tile ttt = t.GetComponent<Tile>();
-                    ttt.TileIndex = !Game.GameOver() && UnityEngine.Random.Range(0, Game.MainGame.GetComponent<Game>().GetBonusRandomRate()) == 0 && Game.FieldSize != 0 ? Game.BonusTiles[UnityEngine.Random.Range(0, Game.BonusTiles.Count)] : UnityEngine.Random.Range(0, Game.Word.Length);
-                    ttt.FieldX = j + 1;
-                    ttt.FieldY = Game.TilesDownRate[i];
-                    ttt.wrongPosTimer = 0.4f;
-                    ttt.UpdateTile();
-                    Game.Field[ttt.FieldX, ttt.FieldY] = t;
-                    OnTween(t, new Vector3(Game.TilesDownRate[i] * Game.step - Game.offset, (j + 1) * Game.step * -1 + Game.offset + Game.step, 0), Game.FieldPositions[ttt.FieldX, ttt.FieldY], Tile.AnimTime * 2, Game.RemovedCross || Game.RemovedRow || Game.RemovedColumn ? 0.4f : 0.2f, false, true);
+                    Tile tile = t.GetComponent<Tile>();
+                    tile.TileIndex = !Game.GameOver() && UnityEngine.Random.Range(0, Game.MainGame.GetComponent<Game>().GetBonusRandomRate()) == 0 && Game.FieldSize != 0 ? Game.BonusTiles[UnityEngine.Random.Range(0, Game.BonusTiles.Count)] : UnityEngine.Random.Range(0, Game.Word.Length);
+                    tile.FieldX = j + 1;
+                    tile.FieldY = Game.TilesDownRate[i];
+                    tile.wrongPosTimer = 0.4f;
+                    tile.UpdateTile();
+                    Game.Field[tile.FieldX, tile.FieldY] = t;
+                    OnTween(t, new Vector3(Game.TilesDownRate[i] * Game.step - Game.offset, (j + 1) * Game.step * -1 + Game.offset + Game.step, 0), Game.FieldPositions[tile.FieldX, tile.FieldY], Tile.AnimTime * 2, Game.RemovedCross || Game.RemovedRow || Game.RemovedColumn ? 0.4f : 0.2f, false, true);
                 }
                 else
                 {
@@ -669,11 +669,11 @@ public class TileManager : Tile
                         Game.TilesDownRate.Add(t.FieldY);
                         Game.TileToDestroy.Add(t.gameObject);
                         bool onTop = false;
-                        foreach (Tile tt in Game.WordLetters)
+                        foreach (Tile wordLetter in Game.WordLetters)
                         {
-                            if (tt.TileIndex == t.gameObject.GetComponent<Tile>().TileIndex)
+                            if (wordLetter.TileIndex == t.gameObject.GetComponent<Tile>().TileIndex)
                             {
-                                onTop = tt.Score <= 0;
+                                onTop = wordLetter.Score <= 0;
                                 break;
                             }
                         }
@@ -736,11 +736,11 @@ public class TileManager : Tile
                     }
                     Game.TileToDestroy.Add(t.gameObject);
                     bool onTop = false;
-                    foreach (Tile tt in Game.WordLetters)
+                    foreach (Tile wordLetter in Game.WordLetters)
                     {
-                        if (tt.TileIndex == t.gameObject.GetComponent<Tile>().TileIndex)
+                        if (wordLetter.TileIndex == t.gameObject.GetComponent<Tile>().TileIndex)
                         {
-                            onTop = tt.Score <= 0;
+                            onTop = wordLetter.Score <= 0;
                             break;
                         }
                     }
@@ -833,11 +833,11 @@ public class TileManager : Tile
                         Game.TilesDownRate.Add(t.FieldY);
                         Game.TileToDestroy.Add(t.gameObject);
                         bool onTop = false;
-                        foreach (Tile tt in Game.WordLetters)
+                        foreach (Tile wordLetter in Game.WordLetters)
                         {
-                            if (tt.TileIndex == t.gameObject.GetComponent<Tile>().TileIndex)
+                            if (wordLetter.TileIndex == t.gameObject.GetComponent<Tile>().TileIndex)
                             {
-                                onTop = tt.Score <= 0;
+                                onTop = wordLetter.Score <= 0;
                                 break;
                             }
                         }
@@ -860,11 +860,11 @@ public class TileManager : Tile
                         }
                         Game.TileToDestroy.Add(t.gameObject);
                         bool onTop = false;
-                        foreach (Tile tt in Game.WordLetters)
+                        foreach (Tile wordLetter in Game.WordLetters)
                         {
-                            if (tt.TileIndex == t.gameObject.GetComponent<Tile>().TileIndex)
+                            if (wordLetter.TileIndex == t.gameObject.GetComponent<Tile>().TileIndex)
                             {
-                                onTop = tt.Score <= 0;
+                                onTop = wordLetter.Score <= 0;
                                 break;
                             }
                         }
