@@ -25,7 +25,7 @@ public class CatButton : MonoBehaviour
 
     public void ToBuy(int CatSize)
     {
-        Category.Price = (int)(CatSize * (15f * (1f - (float)PlayerPrefs.GetInt("CatNumber" + (CatNumber - 1) + "Done") / (float)PlayerPrefs.GetInt("CatNumber" + (CatNumber - 1) + "Size"))));
+        Category.Price = (int)(CatSize * (15f * (1f - (float)PlayerPrefs.GetInt("CatNumber" + (CatNumber - 1) + "Done") / PlayerPrefs.GetInt("CatNumber" + (CatNumber - 1) + "Size"))));
         Image.enabled = false;
         Lock.transform.parent = this.transform;
         Lock.transform.localScale = new Vector3(1, 1, 1);

@@ -80,7 +80,7 @@ public class Category : MonoBehaviour
             }
             ctgH++;
 
-            GameObject newCtg = Instantiate(CtgPrefab) as GameObject;
+            GameObject newCtg = Instantiate(CtgPrefab);
             Cats.Add(newCtg);
             newCtg.name = "Cat" + catNumb;
             newCtg.transform.parent = ScrollPanel.transform;
@@ -101,7 +101,7 @@ public class Category : MonoBehaviour
                 catButton.ToBuy(CatSize);
             }
 
-            bool done = (float)CatDone / (float)CatSize >= 1;
+            bool done = (float)CatDone / CatSize >= 1;
             if (catNumb % 4 == 2 || catNumb % 4 == 3)
             {
                 catButton.ConnHor.SetActive(false);
@@ -135,7 +135,7 @@ public class Category : MonoBehaviour
                 }
                 else
                 {
-                    catButton.LabelDone.text = (int)(((float)CatDone / (float)CatSize) * 100) + "%";
+                    catButton.LabelDone.text = (int)(((float)CatDone / CatSize) * 100) + "%";
                 }
                 catButton.Lenta.spriteName = done ? "lenta kor" : "lenta_zel";
 
@@ -149,7 +149,7 @@ public class Category : MonoBehaviour
                     if (PlayerPrefs.GetInt("CatNumberMedal" + catNumb) == 3)
                         MedalCount++;
                 }
-                catButton.Progress.fillAmount = (float)CatDone / (float)CatSize;
+                catButton.Progress.fillAmount = (float)CatDone / CatSize;
             }
 
             catNumb++;

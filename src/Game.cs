@@ -469,7 +469,7 @@ public class Game : MonoBehaviour {
 				Game.StepsLeft = 0;
 			}
 			
-			GetGamObject("TimeLeftProgress").GetComponent<UISprite>().fillAmount = 1f - (float)Game.StepsLeft / (float)StepsLeftStart;
+			GetGamObject("TimeLeftProgress").GetComponent<UISprite>().fillAmount = 1f - (float)Game.StepsLeft / StepsLeftStart;
 			GetGamObject("TimeLeftLabel").GetComponent<UILabel>().text = Game.StepsLeft.ToString();
 		}
 		
@@ -479,7 +479,7 @@ public class Game : MonoBehaviour {
 			string steps = GetGamObject(FieldSize == 5 ? "TimeLeftLabel" : "StepsLeftLabel").GetComponent<UILabel>().text;
 			if (int.Parse(steps) > 0) {
 				GetGamObject("TimeLeftLabel").GetComponent<UILabel>().text = (int.Parse(steps) - 1).ToString();
-				GetGamObject("TimeLeftProgress").GetComponent<UISprite>().fillAmount = 1f - (float)(int.Parse(steps) - 1) / (float)Game.StepsLeftStart;
+				GetGamObject("TimeLeftProgress").GetComponent<UISprite>().fillAmount = 1f - (float)(int.Parse(steps) - 1) / Game.StepsLeftStart;
 				
 				GetGamObject("StepsLeftLabel").GetComponent<UILabel>().text = (int.Parse(steps) - 1).ToString();
 				GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = int.Parse(steps) <= 5 ? new Color32(218, 0, 0, 255) : new Color32(87, 163, 3, 255);
@@ -575,15 +575,15 @@ public class Game : MonoBehaviour {
 			for (int j = 0; j < FieldSize; j++) {
 				GameObject tile = UnityEngine.Object.Instantiate(TilePrefab);
 				tile.transform.parent = Game.FieldPanel.transform;
-				tile.transform.localPosition = new Vector3((float)j * Game.step - offset, (float)i * Game.step * -1f + offset, 0f);
+				tile.transform.localPosition = new Vector3(j * Game.step - offset, i * Game.step * -1f + offset, 0f);
 				tile.transform.localScale = new Vector3(1f, 1f, 1f);
 				
-				FieldPositions[i, j] = new Vector3((float)j * Game.step - offset, (float)i * Game.step * -1f + offset, 0f);
+				FieldPositions[i, j] = new Vector3(j * Game.step - offset, i * Game.step * -1f + offset, 0f);
 				
 				
-				GameObject clone = (GameObject)UnityEngine.Object.Instantiate(TileButtonPrefab);
+				GameObject clone = UnityEngine.Object.Instantiate(TileButtonPrefab);
 				clone.transform.parent = Game.FieldPanel.transform;
-				clone.transform.localPosition = new Vector3((float)j * Game.step - offset, (float)i * Game.step * -1f + offset, 0f);
+				clone.transform.localPosition = new Vector3(j * Game.step - offset, i * Game.step * -1f + offset, 0f);
 				clone.transform.localScale = new Vector3(0f, 0f, 0f);
 				clone.GetComponent<Tile>().TileIndex = ((UnityEngine.Random.Range(0, GetBonusStartRandomRate()) == 0) && i != FieldSize - 1) ? StartBonusTiles[UnityEngine.Random.Range(0, StartBonusTiles.Count)] : UnityEngine.Random.Range(0, Word.Length);
 				clone.GetComponent<Tile>().FieldX = i;
@@ -618,13 +618,13 @@ public class Game : MonoBehaviour {
 		
 		WordLetters = new Tile[FieldSize];
 		switch (FieldSize) {
-		case (int)5:
+		case 5:
 			FieldPanel.GetComponent<UIPanel>().SetRect(0f, 0f, 312f, 256f);
 			break;
-		case (int)7:
+		case 7:
 			FieldPanel.GetComponent<UIPanel>().SetRect(0f, 0f, 358f, 358f);
 			break;
-		case (int)8:
+		case 8:
 			FieldPanel.GetComponent<UIPanel>().SetRect(0f, 0f, 425f, 406f);
 			break;
 		}
@@ -643,7 +643,7 @@ public class Game : MonoBehaviour {
 		int prev = 0;
 		int n = 0;
 		for (int i = 0; i < FieldSize; ++i) {
-			GameObject clone = (GameObject)UnityEngine.Object.Instantiate(TileButtonLabeledPrefab);
+			GameObject clone = UnityEngine.Object.Instantiate(TileButtonLabeledPrefab);
 			clone.transform.parent = GetGamObject("WordPanel").transform;
 			clone.transform.localPosition = new Vector3(i * (step - 10f) - offset, 0, 0);
 			clone.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);

@@ -44,14 +44,14 @@ public class Main : MonoBehaviour
 		// as that reference stays set.
 		if(Game.admob == null && Application.loadedLevel == 0)
 		{
-			Game.admob = (Instantiate(AdmobPrefab) as GameObject).GetComponent<AdMob>();
+			Game.admob = Instantiate(AdmobPrefab).GetComponent<AdMob>();
 			Game.admob.RequestBanner();
 		}
 
 
 		if(Game.iap == null && Application.loadedLevel == 0)
 		{
-			Game.iap = (Instantiate(IAPPrefab) as GameObject).GetComponent<inApp>();
+			Game.iap = Instantiate(IAPPrefab).GetComponent<inApp>();
 		}
 
         // The callback is empty, so a failed sign-in changes nothing on this screen.

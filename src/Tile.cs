@@ -243,7 +243,7 @@ public class Tile : MonoBehaviour
 			{
 				sprite.color = Game.MainGame.GetComponent<Game>().Colors[TileIndex];
 				sprite.enabled = true;
-				sprite.fillAmount = (float)(ScoreGoal - Score) / (float)ScoreGoal;
+				sprite.fillAmount = (float)(ScoreGoal - Score) / ScoreGoal;
 			}
 			else if (sprite.name == "SpriteCost")
 			{
@@ -691,7 +691,7 @@ public class Tile : MonoBehaviour
 			Game.StepsLeft += 3;
 			Game.GetGamObject("StepsLeftLabel").GetComponent<UILabel>().text = Game.StepsLeft.ToString();
 			Game.GetGamObject("TimeLeftLabel").GetComponent<UILabel>().text = Game.StepsLeft.ToString();
-			Game.GetGamObject("TimeLeftProgress").GetComponent<UISprite>().fillAmount = 1f - (float)Game.StepsLeft / (float)Game.StepsLeftStart;
+			Game.GetGamObject("TimeLeftProgress").GetComponent<UISprite>().fillAmount = 1f - (float)Game.StepsLeft / Game.StepsLeftStart;
 			if (Game.StepsLeft <= 5)
 			{
 				Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(218, 0, 0, 255);

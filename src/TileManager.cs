@@ -541,7 +541,7 @@ public class TileManager : Tile
         }
         else
         {
-            t = (GameObject)Instantiate(Game.pref);
+            t = Instantiate(Game.pref);
         }
         t.transform.parent = Game.FieldPanel.transform;
         Tile tile = t.GetComponent<Tile>();

@@ -62,7 +62,7 @@ public class Words : MonoBehaviour {
 
 		// Starts at 1 because block 0 is the header; i is also the word number in the save key.
 		for(int i=1;i<WordSearch.Count;i++){
-			GameObject Word= (GameObject) Instantiate(WordPrefab);
+			GameObject Word= Instantiate(WordPrefab);
 			Word.transform.parent=grid.transform;
 			Word.transform.localScale = new Vector3 (0.5f, 0.5f);
 			// The key is the saved category-name string followed by the index, so "X" and word 4
