@@ -752,11 +752,11 @@ public class Game : MonoBehaviour {
 
             if (TilesToDeleteRow.Count == 0) {
 				TilesToDeleteRow.Add(Field[index, i].GetComponent<Tile>());
-            } else if (TilesToDeleteRow[0].TileIndex != 10 && (TilesToDeleteRow[0].TileIndex == Field[index, i].GetComponent<Tile>().TileIndex || Field[index, i].GetComponent<Tile>().TileIndex == 10)) {
+            } else if (TilesToDeleteRow[0].TileIndex != (int)BonusTile.AnyCombo && (TilesToDeleteRow[0].TileIndex == Field[index, i].GetComponent<Tile>().TileIndex || Field[index, i].GetComponent<Tile>().TileIndex == (int)BonusTile.AnyCombo)) {
 				TilesToDeleteRow.Add(Field[index, i].GetComponent<Tile>());
-            } else if (TilesToDeleteRow[0].TileIndex == 10 && TilesToDeleteRow.Count == 1) {
+            } else if (TilesToDeleteRow[0].TileIndex == (int)BonusTile.AnyCombo && TilesToDeleteRow.Count == 1) {
 				TilesToDeleteRow.Add(Field[index, i].GetComponent<Tile>());
-            } else if ((TilesToDeleteRow[0].TileIndex == 10 && TilesToDeleteRow.Count > 1) && (Field[index, i].GetComponent<Tile>().TileIndex == 10 || Field[index, i].GetComponent<Tile>().TileIndex == TilesToDeleteRow[1].TileIndex)) {
+            } else if ((TilesToDeleteRow[0].TileIndex == (int)BonusTile.AnyCombo && TilesToDeleteRow.Count > 1) && (Field[index, i].GetComponent<Tile>().TileIndex == (int)BonusTile.AnyCombo || Field[index, i].GetComponent<Tile>().TileIndex == TilesToDeleteRow[1].TileIndex)) {
 				TilesToDeleteRow.Add(Field[index, i].GetComponent<Tile>());
             } else if (TilesToDeleteRow.Count < 3) {
 				i -= TilesToDeleteRow.Count;
@@ -796,11 +796,11 @@ public class Game : MonoBehaviour {
 			
 			if (TilesToDeleteColumn.Count == 0) {
 				TilesToDeleteColumn.Add(Field[i, index].GetComponent<Tile>());
-			} else if (TilesToDeleteColumn[0].TileIndex != 10 && (TilesToDeleteColumn[0].TileIndex == Field[i, index].GetComponent<Tile>().TileIndex || Field[i, index].GetComponent<Tile>().TileIndex == 10)) {
+			} else if (TilesToDeleteColumn[0].TileIndex != (int)BonusTile.AnyCombo && (TilesToDeleteColumn[0].TileIndex == Field[i, index].GetComponent<Tile>().TileIndex || Field[i, index].GetComponent<Tile>().TileIndex == (int)BonusTile.AnyCombo)) {
 				TilesToDeleteColumn.Add(Field[i, index].GetComponent<Tile>());
-			} else if (TilesToDeleteColumn[0].TileIndex == 10 && TilesToDeleteColumn.Count == 1) {
+			} else if (TilesToDeleteColumn[0].TileIndex == (int)BonusTile.AnyCombo && TilesToDeleteColumn.Count == 1) {
 				TilesToDeleteColumn.Add(Field[i, index].GetComponent<Tile>());
-			} else if ((TilesToDeleteColumn[0].TileIndex == 10 && TilesToDeleteColumn.Count > 1) && (Field[i, index].GetComponent<Tile>().TileIndex == 10 || Field[i, index].GetComponent<Tile>().TileIndex == TilesToDeleteColumn[1].TileIndex)) {
+			} else if ((TilesToDeleteColumn[0].TileIndex == (int)BonusTile.AnyCombo && TilesToDeleteColumn.Count > 1) && (Field[i, index].GetComponent<Tile>().TileIndex == (int)BonusTile.AnyCombo || Field[i, index].GetComponent<Tile>().TileIndex == TilesToDeleteColumn[1].TileIndex)) {
 				TilesToDeleteColumn.Add(Field[i, index].GetComponent<Tile>());
 			} else if (TilesToDeleteColumn.Count < 3) {
 				i -= TilesToDeleteColumn.Count;
@@ -964,7 +964,7 @@ public class Game : MonoBehaviour {
 					continue;
 				}				
 			}
-			if (Field[FieldSize - 1, i].GetComponent<Tile>().TileIndex > 7 && Field[FieldSize - 1, i].GetComponent<Tile>().TileIndex != 10) {							
+			if (Field[FieldSize - 1, i].GetComponent<Tile>().TileIndex > 7 && Field[FieldSize - 1, i].GetComponent<Tile>().TileIndex != (int)BonusTile.AnyCombo) {							
 				Field[FieldSize - 1, i].GetComponent<Tile>().ToDestroy = true;				
 				Field[FieldSize - 1, i] = null;
 				Tile.CanRemoveGivenLetter = true;
@@ -1598,31 +1598,31 @@ public class Game : MonoBehaviour {
 	
 	public static string GetTileBonusDescr(int index) {
 		switch (index) {
-			case 8:
+			case (int)BonusTile.PlusStep:
 				return "увеличивает количество ходов или секунд на 3";
-			case 9:
+			case (int)BonusTile.PlusCoins:
 				return "вы получаете 10 монет";
-			case 10:
+			case (int)BonusTile.AnyCombo:
 				return "заменяет любую букву при складывании комбинации";
-			case 11:
+			case (int)BonusTile.BonusRow:
 				return "удаляет ряд по горизонтали";
-			case 12:
+			case (int)BonusTile.BonusColumn:
 				return "удаляет ряд по вертикали";
-			case 14:
+			case (int)BonusTile.BonusBlowUp:
 				return "удаляет область размером 5х5";
-			case 15:
+			case (int)BonusTile.BonusGivenLetter:
 				return "удаляет все буквы выбраного цвета";
-			case 16:
+			case (int)BonusTile.BonusX2:
 				return "увеличивает ценность всех букв случайного цвета на 1";
-			case 17:
+			case (int)BonusTile.BonusRemoveDiagonal:
 				return "удаляет буквы по двум диагоналям";
-			case 18:
+			case (int)BonusTile.BonusReshuffle:
 				return "перемешивает все буквы на поле";
-			case 19:
+			case (int)BonusTile.BonusRemoveDiagonalLeft:
 				return "удаляет буквы по диагонали";
-			case 20:
+			case (int)BonusTile.BonusRemoveDiagonalRight:
 				return "удаляет буквы по диагонали";
-			case 21:
+			case (int)BonusTile.BonusChupa:
 				return "меняет несколько букв на бонусы";
 			default:
 				return string.Empty;

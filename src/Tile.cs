@@ -335,7 +335,7 @@ public class Tile : MonoBehaviour
 				tipTop.GetComponent<UILabel>().text = Game.GetTileBonusDescr(TileIndex);
 				tipTop.GetComponent<UILabel>().enabled = true;
 				Game.MainGame.GetComponent<Game>().InvokeTip1();
-				if (TileIndex != 10)
+				if (TileIndex != (int)BonusTile.AnyCombo)
 				{
 					tipBottom.GetComponent<UILabel>().enabled = true;
 					Game.MainGame.GetComponent<Game>().InvokeTip2();
@@ -575,14 +575,14 @@ public class Tile : MonoBehaviour
 		if (tile.GetComponent<Tile>().TileIndex > 7 && tile.GetComponent<Tile>().TileIndex < 10)
 		{
 			TweenScale tweenScale = tile.AddComponent<TweenScale>();
-			tweenScale.from = ((tile.GetComponent<Tile>().TileIndex != 8) ? new Vector3(tile.transform.localScale.x * 2f, tile.transform.localScale.y * 2f) : tile.transform.localScale);
-			tweenScale.to = ((tile.GetComponent<Tile>().TileIndex != 8) ? new Vector3(tile.transform.localScale.x * 2f, tile.transform.localScale.y * 2f) : new Vector3(0.8f, 0.8f, 0f));
-			tweenScale.duration = ((tile.GetComponent<Tile>().TileIndex != 8) ? (time * 3f) : (time * 2f));
+			tweenScale.from = ((tile.GetComponent<Tile>().TileIndex != (int)BonusTile.PlusStep) ? new Vector3(tile.transform.localScale.x * 2f, tile.transform.localScale.y * 2f) : tile.transform.localScale);
+			tweenScale.to = ((tile.GetComponent<Tile>().TileIndex != (int)BonusTile.PlusStep) ? new Vector3(tile.transform.localScale.x * 2f, tile.transform.localScale.y * 2f) : new Vector3(0.8f, 0.8f, 0f));
+			tweenScale.duration = ((tile.GetComponent<Tile>().TileIndex != (int)BonusTile.PlusStep) ? (time * 3f) : (time * 2f));
 			tweenScale.delay = delay;
 			tweenScale.animationCurve = Anim;
 			tile.GetComponent<UISprite>().enabled = false;
 			TweenPosition tweenPosition = tile.AddComponent<TweenPosition>();
-			tile.transform.parent = ((tile.GetComponent<Tile>().TileIndex == 8) ? Game.GetGamObject("StepsPanel").transform : Game.GetGamObject("CoinTop").transform);
+			tile.transform.parent = ((tile.GetComponent<Tile>().TileIndex == (int)BonusTile.PlusStep) ? Game.GetGamObject("StepsPanel").transform : Game.GetGamObject("CoinTop").transform);
 			tweenPosition.from = tile.transform.localPosition;
 			tile.GetComponent<UISprite>().ParentHasChanged();
 			foreach (UISprite sprite in tile.GetComponentsInChildren<UISprite>())
@@ -590,8 +590,8 @@ public class Tile : MonoBehaviour
 				sprite.GetComponent<UIWidget>().depth = 0;
 				sprite.ParentHasChanged();
 			}
-			tweenPosition.to = ((tile.GetComponent<Tile>().TileIndex == 8) ? Game.GetGamObject("StepsLeft").transform.localPosition : Game.GetGamObject("LabelCoin").transform.localPosition);
-			tweenPosition.duration = ((tile.GetComponent<Tile>().TileIndex != 8) ? (time * 3f) : (time * 2f));
+			tweenPosition.to = ((tile.GetComponent<Tile>().TileIndex == (int)BonusTile.PlusStep) ? Game.GetGamObject("StepsLeft").transform.localPosition : Game.GetGamObject("LabelCoin").transform.localPosition);
+			tweenPosition.duration = ((tile.GetComponent<Tile>().TileIndex != (int)BonusTile.PlusStep) ? (time * 3f) : (time * 2f));
 			tweenPosition.animationCurve = Anim;
 			tweenPosition.delay = delay;
 			tile.GetComponent<Tile>().Finished("OnScaleFinished", tweenPosition.delay + tweenPosition.duration);
@@ -686,7 +686,7 @@ public class Tile : MonoBehaviour
 	private void OnDestroyNow()
 	{
 		Game.combo++;
-		if (TileIndex == 8 && Game.GetGamObject("StepsLeftLabel") != null && Game.GetGamObject("TimeLeftLabel") != null)
+		if (TileIndex == (int)BonusTile.PlusStep && Game.GetGamObject("StepsLeftLabel") != null && Game.GetGamObject("TimeLeftLabel") != null)
 		{
 			Game.StepsLeft += 3;
 			Game.GetGamObject("StepsLeftLabel").GetComponent<UILabel>().text = Game.StepsLeft.ToString();
@@ -701,44 +701,44 @@ public class Tile : MonoBehaviour
 				Game.GetGamObject("StepsLeftRed").GetComponent<UISprite>().color = new Color32(87, 163, 3, 255);
 			}
 		}
-		if (TileIndex == 9 && Game.GetGamObject("LabelCoin") != null)
+		if (TileIndex == (int)BonusTile.PlusCoins && Game.GetGamObject("LabelCoin") != null)
 		{
 			PlayerPrefs.SetInt("Money", PlayerPrefs.GetInt("Money") + Game.BonusCoinCount);
 			Game.GetGamObject("LabelCoin").GetComponent<UILabel>().text = PlayerPrefs.GetInt("Money").ToString();
 		}
-		if (TileIndex == 11)
+		if (TileIndex == (int)BonusTile.BonusRow)
 		{
 			Game.bonusRowCount++;
 			Game.bonusRowCount += Cost;
 			Game.dr1 = FieldX;
 		}
-		else if (TileIndex == 12)
+		else if (TileIndex == (int)BonusTile.BonusColumn)
 		{
 			Game.bonusColumnCount++;
 			Game.bonusColumnCount += Cost;
 			Game.dc1 = FieldY;
 		}
-		else if (TileIndex == 14)
+		else if (TileIndex == (int)BonusTile.BonusBlowUp)
 		{
 			Game.bonusBlowUpCount++;
 			Game.bonusBlowUpCount += Cost;
 			Game.dr1 = FieldX;
 			Game.dc1 = FieldY;
 		}
-		else if (TileIndex == 13)
+		else if (TileIndex == (int)BonusTile.BonusCross)
 		{
 			Game.bonusCrossFlag++;
 			Game.bonusCrossFlag += Cost;
 			Game.dr1 = FieldX;
 			Game.dc1 = FieldY;
 		}
-		else if (TileIndex == 15)
+		else if (TileIndex == (int)BonusTile.BonusGivenLetter)
 		{
 			bonusTileActivated = 1;
 			Game.bonusRemoveGivenFlag++;
 			Game.bonusRemoveGivenFlag += Cost;
 		}
-		else if (TileIndex == 16)
+		else if (TileIndex == (int)BonusTile.BonusX2)
 		{
 			int maxScore = 0;
 			int tileIndex = 0;
@@ -753,23 +753,23 @@ public class Tile : MonoBehaviour
 			Game.TilesCombinated.Add(GetComponent<Tile>());
 			Game.IncreaseLetterCost(tileIndex);
 		}
-		else if (TileIndex == 21)
+		else if (TileIndex == (int)BonusTile.BonusChupa)
 		{
 			Game.CreateBonus();
 		}
-		else if (TileIndex == 20)
+		else if (TileIndex == (int)BonusTile.BonusRemoveDiagonalRight)
 		{
 			bonusTileActivated = 1;
 			Game.bonusRemoveDiagonalRightFlag++;
 			Game.bonusRemoveDiagonalRightFlag += Cost;
 		}
-		else if (TileIndex == 19)
+		else if (TileIndex == (int)BonusTile.BonusRemoveDiagonalLeft)
 		{
 			bonusTileActivated = 1;
 			Game.bonusRemoveDiagonalLeftFlag++;
 			Game.bonusRemoveDiagonalLeftFlag += Cost;
 		}
-		else if (TileIndex == 17)
+		else if (TileIndex == (int)BonusTile.BonusRemoveDiagonal)
 		{
 			bonusTileActivated = 1;
 			Game.bonusRemoveDiagonalFlag++;
@@ -892,33 +892,33 @@ public class Tile : MonoBehaviour
 	{
 		switch (index)
 		{
-		case 8:
+		case (int)BonusTile.PlusStep:
 			return "bonus9";
-		case 9:
+		case (int)BonusTile.PlusCoins:
 			return "bonus10";
-		case 10:
+		case (int)BonusTile.AnyCombo:
 			return "bonus6";
-		case 11:
+		case (int)BonusTile.BonusRow:
 			return "bonus1";
-		case 12:
+		case (int)BonusTile.BonusColumn:
 			return "bonus2";
-		case 13:
+		case (int)BonusTile.BonusCross:
 			return "bonus4";
-		case 14:
+		case (int)BonusTile.BonusBlowUp:
 			return "bonus3";
-		case 15:
+		case (int)BonusTile.BonusGivenLetter:
 			return "bonus5";
-		case 16:
+		case (int)BonusTile.BonusX2:
 			return "bonus11";
-		case 17:
+		case (int)BonusTile.BonusRemoveDiagonal:
 			return "bonus13";
-		case 18:
+		case (int)BonusTile.BonusReshuffle:
 			return "bonus12";
-		case 19:
+		case (int)BonusTile.BonusRemoveDiagonalLeft:
 			return "bonus15";
-		case 20:
+		case (int)BonusTile.BonusRemoveDiagonalRight:
 			return "bonus14";
-		case 21:
+		case (int)BonusTile.BonusChupa:
 			return "bonus21";
 		default:
 			return "bonus4";

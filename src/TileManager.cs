@@ -779,7 +779,7 @@ public class TileManager : Tile
                 {
                     for (int l = 0; l < Game.TilesToDeleteColumn.Count; l++)
                     {
-                        if (Game.TilesToDeleteRow[k] == Game.TilesToDeleteColumn[l] && Game.TilesToDeleteRow[k].TileIndex != 10)
+                        if (Game.TilesToDeleteRow[k] == Game.TilesToDeleteColumn[l] && Game.TilesToDeleteRow[k].TileIndex != (int)BonusTile.AnyCombo)
                         {
                             found = true;
                             Game.CommonTile = Game.TilesToDeleteRow[k];
