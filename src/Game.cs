@@ -73,7 +73,7 @@ public class Game : MonoBehaviour {
 	public static int BlewUpColumn;
 	public static int BlewUpPower;
 
-	public static bool IsGameOver;
+	public static bool IsPlaying;
 
 	public static float finishTime = -0.2f;
 	public static float noStepsDelay = 0.7f;
@@ -252,7 +252,7 @@ public class Game : MonoBehaviour {
 
 		Tile.arrowDown = false;
 
-		IsGameOver = true;
+		IsPlaying = true;
 		TilesCombinatedCount = 0;
 		StepsCounterEnabled = false;
 		BlewUp = false;

@@ -523,7 +523,7 @@ public class Tile : MonoBehaviour
 
 	public void OnTween(GameObject tile, Vector3 from, Vector3 to, float time, float delay, bool wrongMove, bool curve)
 	{
-		if (!Game.IsGameOver)
+		if (!Game.IsPlaying)
 		{
 			return;
 		}

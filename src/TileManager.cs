@@ -231,12 +231,12 @@ public class TileManager : Tile
 
     private void GameOwer()
     {
-        if (Game.finishTime > -1 && Game.finishTime < -0.3f && !check && Game.GameOver() && Game.IsGameOver)
+        if (Game.finishTime > -1 && Game.finishTime < -0.3f && !check && Game.GameOver() && Game.IsPlaying)
         {
 
             if (!Game.fog.GetComponent<UISprite>().enabled || Game.fog.GetComponent<UISprite>().enabled && Game.GetGamObject("FailComplete").transform.localPosition.y < 500)
             {
-                Game.IsGameOver = false;
+                Game.IsPlaying = false;
                 if (Game.StepsLeft >= 15)
                 {
                     Game.GetGamObject("Stars").GetComponent<UISprite>().spriteName = "zvezdi 3";
